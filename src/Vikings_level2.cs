@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Houses can attack only once the barracks are taken, or once each is captured.
+/// </summary>
+public class Vikings_level2 : MonoBehaviour,EventListener
+{
+	public Base House1;
+	public Base House2;
+	
+	#region EventListener implementation
+	
+	void Start ()
+	{
+		EventManager.RegisterListener (this);
+	}
+	
+	public void OnEvent (EventsEnum theEvent, params object[] datos)
+	{
+		if (theEvent == EventsEnum.BASE_WIN) {
+			Foundation founda = (Foundation)datos [0];
+			if (founda.name == "VikingBarraks") {
+				House1.canAttack = true;
+				House2.canAttack = true;
+			} else if((founda == House1 || founda == House2)){
+				((Base)founda).canAttack = true;
+			}
+		}
+	}
+	#endregion
+}
