@@ -216,7 +216,7 @@ public class EndGameHandler : MonoBehaviour {
 			nextButton.gameObject.SetActiveRecursively(false);
 		}
 
-		if(isSkirmish){
+		if(isSkirmish || (win && !PlayerController.GetHud().playNextLevel)){
 			nextButton.transform.parent.gameObject.SetActiveRecursively(false);
 		}
 

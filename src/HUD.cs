@@ -589,6 +589,7 @@ public class HUD : MonoBehaviour, EventListener
 	private IEnumerator WaitForFinish(){
 		if(PlayerController.GetHud().gameWin && !PlayerController.GetInstance().isMultiplayer){
 			if(EndGameHandler.GetInstance().showAchievement){
+				Achievements.ReportAchievement(EndGameHandler.GetInstance().achievementCode,100);
 			}
 			if(Application.loadedLevelName.StartsWith("Level")){
 				Preferences.SetLastLevel(Application.loadedLevelName);

@@ -48,6 +48,7 @@ public class MPGUIManager : MonoBehaviour
         instance.panel.SetActiveRecursively(true);
 
         instance.connectedLabel.text = "Waiting";
+        instance.waiting = true;
         
 
         // Starts the 10-second wait for the other player.
@@ -62,5 +63,8 @@ public class MPGUIManager : MonoBehaviour
 
     public static void Disconnected()
     {
+        instance.waiting = false;
+        instance.panel.SetActiveRecursively(false);
+        instance.mainPanel.SetActiveRecursively(true);
     }
 }

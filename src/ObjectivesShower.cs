@@ -73,8 +73,12 @@ public class ObjectivesShower : MonoBehaviour, EventListener
             }
         }
         if (aEvent == EventsEnum.DIALOG_DISMISS) {
-            // data[0] is the next index, so the item just closed is at nextIndex - 1.
+            // data[0] is the next index, so the item just closed is at nextIndex - 1; only this
+            // shower's own dialogs (1..objectives.Length) move it on.
             int nextIndex = (int)data[0];
+            if(nextIndex < 1 || nextIndex > objectives.Length) {
+                return;
+            }
             int curr = nextIndex - 1;
             if(curr >= 0 && curr < objectives.Length) {
                 ObjectiveItem item = objectives[curr];

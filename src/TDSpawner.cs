@@ -37,7 +37,7 @@ public class TDSpawner : MonoBehaviour, EventListener
 
 	public void OnEvent (EventsEnum aEvent, params object[] data)
 	{
-		if (aEvent == EventsEnum.GAME_START) 
+		if (aEvent == EventsEnum.GAME_STARTED) 
 		{
 			// The first wave starts either here or through DoStart, always after initialDelay.
 			Invoke ("Spawn", initialDelay); 
