@@ -43,7 +43,7 @@ public class Achievements
     {
         string acode = TranslateCode (code);
         if (acode != null) {
-
+            Social.ReportProgress (acode, 100.0, null);
         }
     }
 }

@@ -4,9 +4,9 @@ public class AchievementsButton : MonoBehaviour {
 
 	void OnPress (bool isDown) {
 	
-		// Acts only on release; the release branch is empty.
+		// Acts only on release: shows the achievements.
 		if(isDown) return;
-		
+		Social.ShowAchievementsUI();
 
 	}
 }
