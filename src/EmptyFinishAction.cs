@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when a TW tween ends.
+/// </summary>
+public delegate void EmptyFinishAction();

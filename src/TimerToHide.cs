@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Hides its object a number of seconds (game time) after Reset(); used by the HUD's message
+/// panel and the levels' hints. Registered with TipManager, which restarts it at the game start
+/// when autoStart is set, and shows it again with "Show tips".
+/// </summary>
+public class TimerToHide : MonoBehaviour
+{
+	public float time = 5f;
+	public bool autoStart = true;
+
+	float left = -1f;
+
+	void Awake()
+	{
+		TipManager.Register(this);
+	}
+
+	/// <summary>
+	/// (Re)starts the countdown; it runs while the object is active.
+	/// </summary>
+	public void Reset()
+	{
+		left = time;
+	}
+
+	void Update()
+	{
+		if (left < 0f)
+			return;
+		left -= Time.deltaTime;
+		if (left <= 0f)
+		{
+			left = -1f;
+			gameObject.SetActive(false);
+		}
+	}
+}
