@@ -93,14 +93,14 @@ namespace UnityEngine {
 
 		static List<Behaviour> Behaviours() => GameObject.SceneObjects().SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 
-		// Messages: a method of that name declared anywhere in the script's class chain, public or not;
+		// Messages: a method of that name declared anywhere in the script's class chain, public or not, static too;
 		// withArg prefers one taking a parameter, else takes one without.
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static MethodInfo Method(Type type, string name, bool withArg) {
 			if (methods.TryGetValue((type, name, withArg), out var m)) return m;
 			MethodInfo none = null, one = null;
 			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-				foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (mi.Name == name && !mi.IsGenericMethodDefinition) {
 						var n = mi.GetParameters().Length;
 						if (n == 0 && none is null) none = mi; else if (n == 1 && one is null) one = mi;

@@ -41,7 +41,7 @@ namespace UnityEngine {
 		public static void LoadLevel(int index) => LoadLevel(EngineHost.SceneName(index));
 		public static void LoadLevelAsync(string name) => LoadLevel(name);
 		public static void LoadLevelAsync(int index) => LoadLevel(index);
-		public static void OpenURL(string url) { Console.WriteLine("open URL " + url); EngineHost.Record("open URL " + url); }
+		public static void OpenURL(string url) { EngineHost.Record("open URL " + url); }
 	}
 
 	public static class PlayerPrefs {
