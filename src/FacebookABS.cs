@@ -2,7 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Sharing stub: every call does nothing and the session always counts as valid.
+/// Sharing stub: a post is printed, every other call does nothing and the session always counts
+/// as valid.
 /// </summary>
 public class FacebookABS
 {
@@ -23,7 +24,7 @@ public class FacebookABS
     
     public static void PostMessage (string message)
     {
-
+        Debug.Log ("Facebook post: " + message);
     }
     #endregion
 
