@@ -213,7 +213,8 @@ public static class Program
 				GUIText gt = go.GetComponent<GUIText>();
 				GUITexture tex = go.GetComponent<GUITexture>();
 				if (l != null && l.enabled && l.text != "") Put(now, path, "\"" + l.text + "\"");
-				if (tm != null && tm.text != "") Put(now, path, "\"" + tm.text + "\"");
+				Foundation building = owner.GetComponent<Foundation>();
+				if (tm != null && tm.text != "") Put(now, path, "\"" + tm.text + "\"" + (building != null ? " " + building.tag : ""));
 				if (gt != null && gt.enabled && gt.text != "") Put(now, path, "\"" + gt.text + "\"");
 				UICheckbox box = go.GetComponent<UICheckbox>();
 				UISlider slider = go.GetComponent<UISlider>();
