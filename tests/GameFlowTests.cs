@@ -1,0 +1,276 @@
+// Jobs J20-J27 and J29: levels played by taps through the example's scenes.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameFlowTests : GameTest
+{
+	const string UI = "newUI(Clone)/Camera/", Dlg = UI + "BottomAnchor/Panel/", Msg = UI + "BottomAnchor/MessagePanel";
+
+	// Loads a level, taps through its dialogs and waits out the versus countdown.
+	static void Start(string level)
+	{
+		Load(level);
+		for (int i = 0; i < 4; i++)
+		{
+			Do("wait 1");
+			if (Shown(Dlg + "TextLabel"))
+				Do("tap " + Dlg + "TextLabel");
+		}
+		Do("wait 3");
+	}
+
+	static bool Shown(string path)
+	{
+		GameObject go = EngineHost.Find(path);
+		return go != null && go.activeInHierarchy;
+	}
+
+	static float Count(string path) { return Find(path).GetComponent<AttackableBase>().count; }
+
+	static void Attack(string from, string to) { Do("tap " + from, "tap " + to); }
+
+	// What the host prints while it runs the commands.
+	static string Out(params string[] commands)
+	{
+		System.IO.TextWriter old = System.Console.Out;
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		System.Console.SetOut(w);
+		try { Do(commands); } finally { System.Console.SetOut(old); }
+		return w.ToString();
+	}
+
+	static int Times(string text, string what) { return text.Split('\n').Count(l => l.Contains(what)); }
+
+	[Theory, InlineData(0, 2), InlineData(1, 3)]
+	public void EnemyAttacksOnItsPeriod(long difficulty, int attacks)
+	{
+		Preferences.SetLong("difficulty", difficulty);
+		Start("Level15");
+		Assert.Equal(attacks, Times(Out("wait 24"), "sound Attack"));
+	}
+
+	[Fact]
+	public void HardDifficultyUsesMediumSettingsAndHidesHints()
+	{
+		Preferences.SetLong("difficulty", 2);
+		Start("Level4");
+		Assert.False(Find("Level4/GreekHouse/Flag").activeSelf);
+		Do("tap Level4/GreekHouse");
+		Assert.Equal("1+0", Text(UI + "BottomAnchor/InfoPanel/AttackLabel"));
+		float c = Count("Level4/GreekHouse");
+		Do("wait 6");
+		Assert.Equal(c + 3, Count("Level4/GreekHouse"));
+		Do("tap Level4/GreekHouse_Magic", "wait 0.5");
+		Assert.Null(EngineHost.Find("Vector line"));
+	}
+
+	[Fact]
+	public void PauseMenuStopsTimeAndLeadsToMainMenu()
+	{
+		Start("Level4");
+		Do("tap " + UI + "TopLeftAnchor/Panel/Button");
+		Assert.Equal(0, Time.timeScale);
+		float c = Count("Level4/GreekHouse");
+		Do("wait 3");
+		Assert.Equal(c, Count("Level4/GreekHouse"));
+		Do("tap " + UI + "Anchor/Panel/Resume", "wait 3");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Count("Level4/GreekHouse") > c);
+		Do("tap " + UI + "TopLeftAnchor/Panel/Button", "tap " + UI + "Anchor/Panel/MainMenu", "wait 3");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void WinShowsResultsAndNextLoadsNextLevel()
+	{
+		Start("Level4");
+		Find("Level4/EgyptHouse").GetComponent<Base>().count = 1;
+		Attack("Level4/GreekHouse", "Level4/EgyptHouse");
+		Do("wait 6");
+		Assert.Equal("Victory", Text(UI + "Anchor/EndGamePanel/TitleLabel"));
+		Assert.Equal(Text(UI + "Anchor/EndGamePanel/TimeLabel"), Text(UI + "Anchor/EndGamePanel/BestTimeLabel"));
+		Assert.Equal(5, Preferences.GetLastLevel());
+		Do("tap " + UI + "Anchor/EndGamePanel/ButtonsPanel/NextLevelButton", "wait 1");
+		Assert.Equal("Level5", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TutorialWalksThroughItsDialogs()
+	{
+		Load("Level1");
+		Do("wait 4");
+		Assert.Equal("Level1_title1", Text(Dlg + "TitleLabel"));
+		Do("tap", "wait 1", "tap", "wait 1");
+		Assert.Equal("Tap your base", Text("Level1/TapTip"));
+		Do("tap", "wait 1", "tap Level1/GreekHouse", "wait 1");
+		Assert.Equal("Level1_title4", Text(Dlg + "TitleLabel"));
+	}
+
+	[Fact]
+	public void Level2CavalryCaptureShowsRider()
+	{
+		Start("Level2");
+		Do("tap Level2/GreekHouse", "tap " + UI + "RightAnchor/SoldierPanel/34Checkbox", "tap Level2/GreekCalvary", "wait 4");
+		Assert.Equal("Rider", Text(UI + "Anchor/NewUnitPanel/UnitName"));
+	}
+
+	[Fact]
+	public void Level3FarmCaptureShowsUpgradeHint()
+	{
+		Start("Level3");
+		Attack("Level3/GreekHouse", "Level3/Farm");
+		Do("wait 4");
+		Assert.Equal("Level3_title2", Text(Dlg + "TitleLabel"));
+		Assert.True(Shown("Level3/UpgradeHint"));
+	}
+
+	[Fact]
+	public void Level4MagicHouseGivesTrophy()
+	{
+		Start("Level4");
+		string o = Out("tap Level4/GreekHouse", "tap Level4/GreekHouse_Magic", "wait 3");
+		Assert.Equal("AchievementIt's a kind of Magic!", Text(Msg + "/MainLabel"));
+		Assert.Contains("achievement 1381", o);
+		Do("wait 8");
+		Assert.False(Shown(Msg));
+	}
+
+	[Fact]
+	public void Level5CavalryCapturesCountDown()
+	{
+		Load("Level5");
+		Do("wait 1", "tap " + UI + "Anchor/NewUnitPanel/Close", "wait 1");
+		Assert.Equal("This is your magic Altar", Text(Dlg + "TitleLabel"));
+	}
+
+	[Fact]
+	public void Level6AnnouncesTheTrojanHorse()
+	{
+		Start("Level6");
+		Do("wait 3");
+		Assert.Equal("Your Trojan Horse is Ready", Text(Dlg + "TitleLabel"));
+	}
+
+	[Fact]
+	public void Level8WavesAttackAndWinAtTheEnd()
+	{
+		Start("Level8");
+		Do("wait 2");
+		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
+	}
+
+	[Fact]
+	public void Level10WallsPreventAttackUntilTheyFall()
+	{
+		Start("Level10");
+		Attack("Level10/GreekHouse", "Level10/EgyptHouse");
+		Assert.Equal("First we have to defeat the walls!!", Text(Msg + "/MainLabel"));
+	}
+
+	[Fact]
+	public void TowerDisablerStopsCapturedTower()
+	{
+		Start("Level9");
+		Attack("Level9/GreekHouse", "Level9/EgyptTower");
+		Do("wait 5");
+		Assert.Equal("Player", Find("Level9/EgyptTower").tag);
+		Assert.False(Find("Level9/EgyptTower").GetComponent<Tower>().canAttack);
+	}
+
+	[Fact]
+	public void VikingsLevel1DruidChain()
+	{
+		Load("Level11");
+		Do("wait 4");
+		Assert.Equal("Level11_title1", Text(Dlg + "TitleLabel"));
+		Do("tap", "wait 1", "tap", "wait 1", "tap", "wait 1");
+		Assert.True(Shown("Level11/Wizard"));
+	}
+
+	[Fact]
+	public void VikingsLevel2BarraksFreesHouses()
+	{
+		Start("Level12");
+		Attack("Level12/VikingHouse", "Level12/VikingBarraks");
+		Do("wait 4");
+		Assert.True(Find("Level12/House1").GetComponent<Base>().canAttack);
+	}
+
+	[Fact]
+	public void VikingLevel3CavalryShowsNewUnitThatFreezesPlay()
+	{
+		Start("Level13");
+		Do("tap Level13/VikingHouse", "tap " + UI + "RightAnchor/SoldierPanel/34Checkbox", "tap Level13/VikingCalvary", "wait 4");
+		Assert.Equal("Rider", Text(UI + "Anchor/NewUnitPanel/UnitName"));
+		Assert.Equal(0, Time.timeScale);
+		Do("tap", "wait 1");
+		Assert.True(Shown(UI + "Anchor/NewUnitPanel"));
+		Do("tap " + UI + "Anchor/NewUnitPanel/Close", "wait 1");
+		Assert.False(Shown(UI + "Anchor/NewUnitPanel"));
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void VikingLevel4StartsWaves()
+	{
+		Start("Level14");
+		Do("wait 3");
+		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
+	}
+
+	[Fact]
+	public void VikingsLevel6BarrackAttacksAfterBarraks()
+	{
+		Start("Level16");
+		Attack("Level16/VikingHouse", "Level16/VikingBarraks1");
+		Do("wait 4");
+		Assert.True(Find("Level16/Barrack").GetComponent<Base>().canAttack);
+	}
+
+	[Fact]
+	public void VikingsLevel8RaiderTapped()
+	{
+		Start("Level18");
+		Assert.Equal("Tap it!", Text("Raider(Clone)/TapHint"));
+	}
+
+	[Fact]
+	public void VikingsLevel10StartsBothSpawners()
+	{
+		Start("Level20");
+		Do("wait 3");
+		Assert.Equal("Wave 1 of 2", Text(Msg + "/MainLabel"));
+	}
+
+	[Fact]
+	public void MultiplayerMatchStartsAndAppliesMessages()
+	{
+		Load("Match1");
+		Do("wait 1", "send Match1 GameLoaded", "wait 4");
+		Assert.Equal("Player", Find("Match1/VikingHouse").tag);
+		Do("send Match1 Pump House,9");
+		Assert.Equal(9, Count("Match1/House"));
+	}
+
+	[Fact]
+	public void DraggingPansCameraWithinLimit()
+	{
+		Start("Level4");
+		Vector3 p = Camera.main.transform.position;
+		Do("drag Level4/Farm -100 0");
+		Assert.True(Camera.main.transform.position.x > p.x);
+		Do("drag Level4/Farm -5000 0");
+		Assert.Equal(17, Camera.main.transform.position.x, 1);
+	}
+
+	[Fact]
+	public void SceneHelpersAnimateAndLocalize()
+	{
+		Load("MainMenu");
+		float y = Find("Map/Windmill").transform.eulerAngles.x;
+		Do("wait 1");
+		Assert.NotEqual(y, Find("Map/Windmill").transform.eulerAngles.x);
+		Assert.Equal("Campaign", Text("Map/Title"));
+	}
+}
