@@ -101,8 +101,9 @@ public class Base : AttackableBase
         if ((attackEvent != null) && !attackEvent.CanAttack(this,target)) {
             return;
         }
-        // Truncated, so a base with 1 troop at half sends nothing and keeps its troops.
-        int countToAttack = (int)(count * attackPercentage);
+        // Truncated, so a base with 1 troop at half sends nothing and keeps its troops. The tank
+        // and hero markers (1.0 and 2.0) send every troop.
+        int countToAttack = (int)(count * Mathf.Min(attackPercentage, 1f));
         if (countToAttack <= 0) {
             return;
         }
@@ -310,7 +311,7 @@ public class Base : AttackableBase
                 }
                 GlobalEffects.PlayBaseLost ();
             }
-            count = 1;
+            Count = 1;
         }
     }
     #endregion

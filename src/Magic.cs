@@ -62,6 +62,7 @@ public class Magic : Foundation
         usedTimes ++;
         PlayerController.GetHud().isMagicAvailable = false;
         PlayerController.Coins -= 2;
+        PlayerController.GetHud().UpdateCoins();
         Vector3 pos = target.transform.position;
 
         Instantiate(markerEffect, pos, Quaternion.identity );
