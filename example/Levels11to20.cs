@@ -114,20 +114,28 @@ public static partial class Levels
 		root.AddComponent<Vikings_level6>().barrack = barrack;
 	}
 
-	// Tap defence: raiders (layer 11) walk at the village; taps drain them. A raider at the target, or at the
-	// palisade, loses; the end of the waves wins. A patrol loops its points.
+	// A unit of the tap defence: layer 11 takes Vikings_level8's taps.
+	static GameObject TapUnit(string name, float power)
+	{
+		GameObject u = EngineHost.MakePrefab(name);
+		u.layer = 11;
+		u.AddComponent<NavMeshAgent>().speed = 1.5f;
+		u.AddComponent<ITDUnit>().power = power;
+		Kit.Box(u, 1, 1, 1).center = new Vector3(0, 0.5f, 0);
+		Kit.Rend(u, name);
+		Kit.Text3d("Label", u, new Vector3(0, 1.5f, 0), name);
+		return u;
+	}
+
+	// Tap defence: the scout (tap it to start the waves), then raiders walk at the village; taps drain them.
+	// A unit at the target, or at the palisade, loses; the end of the waves wins. A patrol loops its points.
+	// The scout is a prefab of its own, so the host's paths tell it from the raiders.
 	static void Level18(GameObject root)
 	{
 		Viking("VikingVillage", "Player", 5, -5, 10);
 		NoVersus();
 		Level.EndsByScript(true, true);
-		GameObject raider = EngineHost.MakePrefab("Raider");
-		raider.layer = 11;
-		raider.AddComponent<NavMeshAgent>().speed = 1.5f;
-		raider.AddComponent<ITDUnit>().power = 2;
-		Kit.Box(raider, 1, 1, 1).center = new Vector3(0, 0.5f, 0);
-		Kit.Rend(raider, "Raider");
-		Kit.Text3d("Label", raider, new Vector3(0, 1.5f, 0), "Raider");
+		GameObject raider = TapUnit("Raider", 1);
 		Transform target = Kit.Obj("Target", root, 5, 0, -2.5f).transform;
 		GameObject palisade = Kit.Obj("Palisade", root, 5, 1, -2.9f);
 		Kit.Box(palisade, 3, 1.4f, 0.6f).isTrigger = true;
@@ -146,7 +154,7 @@ public static partial class Levels
 		root.AddComponent<ITDAngel>();
 
 		Vikings_level8 v = root.AddComponent<Vikings_level8>();
-		v.unitPrefab = raider;
+		v.unitPrefab = TapUnit("Scout", 2);
 		v.tap = Tip("TapHint", 0, 0, "Tap it!").gameObject;
 		v.tap.SetActive(false);
 		v.particles = Level.puff;

@@ -138,20 +138,20 @@ public static partial class Levels
 		root.AddComponent<Level6>();
 	}
 
-	// Level3o wins at 7 own bases (towers left out); ConquestTower watches the Greek tower.
+	// Level3o wins at 7 own bases (towers left out); ConquestTower watches the neutral Greek tower (nothing hides it from the camera).
 	static void Level7(GameObject root)
 	{
 		Level.AddBase("GreekHouse", "Player", 0, 0, 14);
 		Level.AddBase("GreekCalvary", "Player", 0, 4, 8, "Cavalry");
 		Level.AddBase("House", "Neutral", 4, -2, 4);
 		Level.AddBase("Village", "Neutral", 4, 5, 4);
-		Level.AddBase("Farmstead", "Neutral", 7, 1, 4);
+		Level.AddBase("Farmstead", "Neutral", 7, -3, 4);
 		Level.AddBase("EgyptHouse", "Enemy", 11, 0, 8, "House", "Egypt");
 		Level.AddBase("EgyptCavalry", "Enemy", 11, 5, 6, "Cavalry", "Egypt");
-		Level.AddTower("GreekTower", "Enemy", 8, 3, 6, 3);
+		Level.AddTower("GreekTower", "Neutral", 7, 2, 6, 3);
 		Level.EndsByScript(true, false);
 		root.AddComponent<Level3o>();
-		GameObject p = Kit.Obj("Particles", root, 8, 3, 3);
+		GameObject p = Kit.Obj("Particles", root, 7, 3, 2);
 		p.AddComponent<ParticleEmitter>();
 		root.AddComponent<ConquestTower>().particles = p;
 	}

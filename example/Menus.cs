@@ -68,6 +68,7 @@ public static class Menus
 		Button<FaceBookLikeButton>("FacebookLike", bottom, -150, 0);
 		Button<TwitterFollowButton>("TwitterFollow", bottom, 0, 0);
 		Button<FaceBookButton>("FacebookShare", bottom, 150, 0).achievementMessage = "Own this";
+		Kit.Label("GameCenter", bottom, 300, 0, "Game Center").gameObject.AddComponent<PlatformDisable>();
 
 		GameObject rate = Kit.Obj("RateMenu", ui);
 		Kit.Marker(rate, new Vector3(800, -260, 0), new Vector3(420, -260, 0));
@@ -86,6 +87,13 @@ public static class Menus
 		play.playModes = modes;
 		CampaignButton campaign = Button<CampaignButton>("Campaign", modes, 0, 0);
 		Button<MultiplayerButton>("Multiplayer", modes, 0, -60);
+		// A preview of the map framed above the campaign button (under the main camera: taps aim through that one).
+		UIViewport preview = Kit.Cam("MapPreview", null, new Vector3(0, 6, -8), 1 << Kit.MapLayer, -1).gameObject.AddComponent<UIViewport>();
+		preview.transform.rotation = Quaternion.Euler(30, 0, 0);
+		preview.sourceCamera = ui.transform.FindChild("Camera").GetComponent<Camera>();
+		preview.topLeft = Kit.Obj("PreviewTopLeft", modes, -80, 160).transform;
+		preview.bottomRight = Kit.Obj("PreviewBottomRight", modes, 80, 60).transform;
+		preview.fullSize = 10;
 
 		GameObject details = Kit.Obj("SkirmishDetails", sub, 230, 90);
 		GoSkirmishButton go = Button<GoSkirmishButton>("Go", details, 0, -120);
@@ -141,6 +149,17 @@ public static class Menus
 		Kit.Add<ArrowAnimator>("Compass", map, new Vector3(0, 2, 0));
 		Kit.Add<RotateThisC>("Windmill", map, new Vector3(0, 1, 0)).rotationSpeedX = 30;
 		Kit.Text3d("Title", map, new Vector3(0, 3, 0), "").gameObject.AddComponent<Localize3dText>().key = "Campaign";
+		// Map dressing: the sea's frames, a cloud sheet (XYScroller plays a cycle on Reset, which nothing calls), the camera's slow sway.
+		TextureSheets sea = Kit.Rend(Kit.Obj("Sea", map, 0, -0.5f, 0), "Sea").gameObject.AddComponent<TextureSheets>();
+		sea.textures = new[] { Kit.Tex("Sea1"), Kit.Tex("Sea2"), Kit.Tex("Sea3") };
+		sea.lapse = 0.5f;
+		XYScroller clouds = Kit.Rend(Kit.Obj("Clouds", map, 0, 5, 0), "Clouds").gameObject.AddComponent<XYScroller>();
+		clouds.tilesX = clouds.tilesY = 4;
+		clouds.totalTiles = 16;
+		clouds.cycleTime = 1.5f;
+		SlowAnimation sway = main.gameObject.AddComponent<SlowAnimation>();
+		sway.animationName = "idle";
+		sway.speed = 0.5f;
 
 		GameObject arrows = Kit.Obj("Arrows", ui);
 		Kit.Marker(arrows, new Vector3(0, -800, 0), Vector3.zero);

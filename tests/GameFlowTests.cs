@@ -229,10 +229,68 @@ public class GameFlowTests : GameTest
 	}
 
 	[Fact]
-	public void VikingsLevel8RaiderTapped()
+	public void VikingsLevel8TapsDrainUnitsAndBatchesGrowFaster()
 	{
-		Start("Level18");
-		Assert.Equal("Tap it!", Text("Raider(Clone)/TapHint"));
+		Load("Level18");
+		Do("wait 1", "tap", "wait 1", "tap Scout(Clone)");
+		Assert.Equal("Wave 1 of 2", Text(Msg + "/MainLabel"));
+		float speed = Find("Raider(Clone)").GetComponent<NavMeshAgent>().speed;
+		Do("tap Scout(Clone)", "tap Raider(Clone)");
+		Assert.Null(EngineHost.Find("Scout(Clone)"));
+		Assert.NotNull(EngineHost.Find("Smoke(Clone)"));
+		Do("wait 8");
+		NavMeshAgent[] batch = EngineHost.Roots().Where(r => r.name == "Raider(Clone)").Select(r => r.GetComponent<NavMeshAgent>()).ToArray();
+		Assert.Equal(2, batch.Length);
+		Assert.All(batch, a => Assert.True(a.speed > speed));
+		Assert.Null(EngineHost.Find("Smoke(Clone)"));
+	}
+
+	[Theory, InlineData(true), InlineData(false)]
+	public void VikingsLevel8ScoutAtTheVillageLoses(bool byContact)
+	{
+		Load("Level18");
+		Do("wait 1", "tap");
+		if (byContact) Find("Level18").GetComponent<ITDAngel>().enabled = false;
+		else Find("Level18/Palisade").SetActive(false);
+		Do("wait 10");
+		Assert.Equal("Defeat", Text(UI + "Anchor/EndGamePanel/TitleLabel"));
+	}
+
+	[Fact]
+	public void PatrolLoopsItsPoints()
+	{
+		Load("Level18");
+		NavMeshAgent patrol = Find("Level18/Patrol").GetComponent<NavMeshAgent>();
+		Do("wait 1");
+		Assert.Equal(Find("Level18/Patrol2").transform.position, patrol.destination);
+		Do("wait 4");
+		Assert.Equal(Find("Level18/Patrol1").transform.position, patrol.destination);
+	}
+
+	[Fact]
+	public void Level3oWinsAtSevenOwnBasesLeavingTowersOut()
+	{
+		Start("Level7");
+		foreach (string b in new[] { "House", "Village", "Farmstead", "EgyptCavalry" })
+			Find("Level7/" + b).tag = "Player";
+		Find("Level7/EgyptHouse").GetComponent<Base>().count = 1;
+		Attack("Level7/GreekCalvary", "Level7/GreekTower");
+		Do("wait 4", "tap " + Dlg + "CloseButton", "wait 1");
+		Assert.False(Shown(UI + "Anchor/EndGamePanel"));
+		Attack("Level7/GreekHouse", "Level7/EgyptHouse");
+		Do("wait 5");
+		Assert.Equal("Victory", Text(UI + "Anchor/EndGamePanel/TitleLabel"));
+	}
+
+	[Fact]
+	public void ConquestTowerCaptureShowsItsDialog()
+	{
+		Start("Level7");
+		Attack("Level7/GreekHouse", "Level7/GreekTower");
+		Do("wait 4");
+		Assert.Equal("Player", Find("Level7/GreekTower").tag);
+		Assert.Equal("The tower is ours!", Text(Dlg + "TitleLabel"));
+		Assert.Null(EngineHost.Find("Level7/Particles"));
 	}
 
 	[Fact]
@@ -251,6 +309,76 @@ public class GameFlowTests : GameTest
 		Assert.Equal("Player", Find("Match1/VikingHouse").tag);
 		Do("send Match1 Pump House,9");
 		Assert.Equal(9, Count("Match1/House"));
+	}
+
+	[Fact]
+	public void MultiplayerAttackUpgradePowerAndBaseChangeApply()
+	{
+		Load("Match1");
+		Do("wait 1", "send Match1 GameLoaded", "wait 4", "tap Match1/VikingCalvary");
+		Do("send Match1 SetAttackingPower NormanHouse:0.25", "send Match1 Attack NormanHouse:House:12:5");
+		Assert.Equal(9, Count("Match1/NormanHouse"));
+		Do("send Match1 Upgrade NormanCalvary", "send Match1 BaseChanged VikingCalvary:3", "wait 3");
+		Assert.True(Shown("Match1/NormanCalvary/UpgradeA"));
+		Assert.Equal("Enemy", Find("Match1/VikingCalvary").tag);
+		Assert.False(Shown("Match1/VikingCalvary/Selection"));
+		Assert.True(Count("Match1/House") < 5);
+	}
+
+	[Fact]
+	public void MultiplayerGuestSeesSidesMirrored()
+	{
+		Load("MultiplayerLobby");
+		try
+		{
+			Do("send UI Root Match guest:Rival", "wait 1", "send Match1 GameLoaded", "wait 4", "tap Match1/NormanHouse");
+			Assert.Equal("Enemy", Find("Match1/VikingHouse").tag);
+			Assert.Equal(9, Find("Match1/NormanHouse/EnterPoint").layer);
+			Assert.True(Shown("Match1/NormanHouse/Selection"));
+		}
+		finally { MultiplayerListener.isMatchStarted = false; }
+	}
+
+	[Fact]
+	public void CoinLivesSixSeconds()
+	{
+		Start("Level4");
+		Attack("Level4/GreekHouse", "Level4/Farm");
+		Do("wait 8.5");
+		Assert.NotNull(EngineHost.Find("Coin(Clone)"));
+		Do("wait 6");
+		Assert.Null(EngineHost.Find("Coin(Clone)"));
+	}
+
+	[Fact]
+	public void MenuSceneHelpersAnimateFrameAndHide()
+	{
+		Load("MainMenu");
+		Material clouds = Find("Map/Clouds").renderer.sharedMaterial;
+		float compass = Find("Map/Compass").transform.eulerAngles.y;
+		Assert.Equal(0.75f, clouds.mainTextureOffset.y);
+		Do("send Map/Clouds Reset", "wait 0.6");
+		Assert.True(clouds.mainTextureOffset.x > 0);
+		Assert.Equal("Sea2", Find("Map/Sea").renderer.material.GetTexture("_MainTex").name);
+		Assert.NotEqual(compass, Find("Map/Compass").transform.eulerAngles.y);
+		Assert.Equal(0.5f, Camera.main.animation["idle"].speed);
+		Assert.Equal(160, Find("MapPreview").camera.pixelRect.width, 1);
+		Assert.False(Find("UI Root/BottomMenu/GameCenter").activeSelf);
+	}
+
+	[Fact]
+	public void MenuAdaptsFieldOfViewAndBlackBerryInput()
+	{
+		EngineHost.SetScreenSize(1280, 720);
+		EngineHost.Platform = RuntimePlatform.BB10Player;
+		try
+		{
+			Load("MainMenu");
+			Do("wait 0.1");
+			Assert.Equal(55, Camera.main.fieldOfView);
+			Assert.False(Find("UI Root/Camera").GetComponent<UICamera>().useMouse);
+		}
+		finally { EngineHost.SetScreenSize(1024, 768); EngineHost.Platform = RuntimePlatform.WindowsPlayer; }
 	}
 
 	[Fact]
