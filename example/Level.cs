@@ -403,6 +403,17 @@ public static class Level
 		Btn<RestartEvent>("Restart", pause, 0, 40, "Restart");
 		MenuEvent(Btn<MainMenuEvent>("MainMenu", pause, 0, -40, "Main menu"), curtain, pause, logo);
 		Btn<ShowTipsEvent>("ShowTips", pause, 0, -120, "Show tips");
+		// In-game options: OptionsEvent swaps the pause menu for the volume sliders, OK and Cancel swap back.
+		GameObject opt = Kit.Obj("OptionsPanel", anchor);
+		OptionsOkButton ok = Btn<OptionsOkButton>("OK", opt, -120, -120, "OK").GetComponent<OptionsOkButton>();
+		ok.music = Menus.Slider("MusicSlider", opt, 120, true);
+		ok.fx = Menus.Slider("EffectsSlider", opt, 60, false);
+		ok.optionsPanel = opt; ok.mainPanel = pause;
+		OptionsCancelButton cancel = Btn<OptionsCancelButton>("Cancel", opt, 120, -120, "Cancel").GetComponent<OptionsCancelButton>();
+		cancel.optionsPanel = opt; cancel.mainPanel = pause;
+		OptionsEvent options = Btn<OptionsEvent>("Options", pause, 0, -200, "Options").GetComponent<OptionsEvent>();
+		options.optionsPanel = opt; options.mainPanel = pause;
+		opt.SetActive(false);
 		pause.SetActive(false);
 		Kit.Label("Loading", anchor, 0, -300, "Loading...").gameObject.SetActive(false);
 

@@ -237,7 +237,7 @@ public static class Menus
 		return b;
 	}
 
-	static UISlider Slider(string name, GameObject parent, float y, bool isMusic)
+	public static UISlider Slider(string name, GameObject parent, float y, bool isMusic)
 	{
 		UISlider s = Kit.Button<UISlider>(name, parent, 0, y, 300, 30);
 		s.gameObject.AddComponent<SliderValue>().isMusic = isMusic;

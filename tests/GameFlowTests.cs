@@ -82,6 +82,21 @@ public class GameFlowTests : GameTest
 	}
 
 	[Fact]
+	public void PauseOptionsSwapPanelsAndOkStoresVolumes()
+	{
+		Start("Level4");
+		string pause = UI + "Anchor/Panel", options = UI + "Anchor/OptionsPanel";
+		Do("tap " + UI + "TopLeftAnchor/Panel/Button", "tap " + pause + "/Options");
+		Assert.True(Find(options).activeSelf);
+		Assert.False(Find(pause).activeSelf);
+		Do("drag " + options + "/MusicSlider -300 0", "tap " + options + "/OK");
+		Assert.Equal(0f, Preferences.GetFloat("musicVolume", 9));
+		Assert.Equal(0f, PlayerController.GetHud().musicObj.audio.volume);
+		Assert.False(Find(options).activeSelf);
+		Assert.True(Find(pause).activeSelf);
+	}
+
+	[Fact]
 	public void WinShowsResultsAndNextLoadsNextLevel()
 	{
 		Start("Level4");
