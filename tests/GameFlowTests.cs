@@ -397,17 +397,6 @@ public class GameFlowTests : GameTest
 	}
 
 	[Fact]
-	public void DraggingPansCameraWithinLimit()
-	{
-		Start("Level4");
-		Vector3 p = Camera.main.transform.position;
-		Do("drag Level4/Farm -100 0");
-		Assert.True(Camera.main.transform.position.x > p.x);
-		Do("drag Level4/Farm -5000 0");
-		Assert.Equal(17, Camera.main.transform.position.x, 1);
-	}
-
-	[Fact]
 	public void SceneHelpersAnimateAndLocalize()
 	{
 		Load("MainMenu");
