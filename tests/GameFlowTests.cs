@@ -7,10 +7,13 @@ public class GameFlowTests : GameTest
 {
 	const string UI = "newUI(Clone)/Camera/", Dlg = UI + "BottomAnchor/Panel/", Msg = UI + "BottomAnchor/MessagePanel";
 
-	// Loads a level, taps through its dialogs and waits out the versus countdown.
-	static void Start(string level)
+	// Loads a level (scene changes its inspector values), taps through its dialogs and waits out the versus countdown.
+	static void Start(string level, System.Action scene = null)
 	{
-		Load(level);
+		EngineHost.LoadScene(level);
+		if (scene != null)
+			scene();
+		EngineHost.Step();
 		for (int i = 0; i < 4; i++)
 		{
 			Do("wait 1");
@@ -108,6 +111,17 @@ public class GameFlowTests : GameTest
 		Assert.Equal(5, Preferences.GetLastLevel());
 		Do("tap " + UI + "Anchor/EndGamePanel/ButtonsPanel/NextLevelButton", "wait 1");
 		Assert.Equal("Level5", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void WinReportsTheLevelsAchievementAndHidesNextWhereTheLevelSaysSo()
+	{
+		Start("Level4", () => { Level.setup.playNextLevel = false; Level.end.showAchievement = true; Level.end.achievementCode = "knock"; });
+		Find("Level4/EgyptHouse").GetComponent<Base>().count = 1;
+		Attack("Level4/GreekHouse", "Level4/EgyptHouse");
+		Assert.Equal(1, Times(Out("wait 6"), "achievement 1387"));
+		Assert.Equal("Victory", Text(UI + "Anchor/EndGamePanel/TitleLabel"));
+		Assert.False(Shown(UI + "Anchor/EndGamePanel/ButtonsPanel/NextLevelButton"));
 	}
 
 	[Fact]
