@@ -73,6 +73,9 @@ public static partial class Levels
 		Level.Objectives("Level2_title1", "Level2_m1", "Level2_title2", "Level2_m2");
 		root.AddComponent<Level2>().timer = Level.Hint("CavalryHint", 5, 3, "Capture the cavalry");
 		NewUnit("Rider", "Cavalry", "Cavalry", "Far bases", "Nothing");
+		Level.end.showAchievement = true;
+		Level.end.achievementMessage = "Own this!";
+		Level.end.achievementCode = "own_this";
 	}
 
 	// The win waits for the cavalry's upgrade; farm, coin and upgrade hints come and go.
