@@ -203,8 +203,8 @@ public class EndGameHandler : MonoBehaviour {
 			achievementsPanel.SetActiveRecursively(false);
 		}
 		// On a loss, casual difficulty hides the whole next button. Other difficulties relabel it
-		// to lower the difficulty. The multiplayer and skirmish checks below run afterwards and
-		// can hide it regardless.
+		// to lower the difficulty. The multiplayer, skirmish and no-next-level checks below run
+		// afterwards and can hide it regardless.
 		if(!win){
 			if(DifficultyManager.difficulty == DifficultyEnum.CASUAL){
 				nextButton.transform.parent.gameObject.SetActiveRecursively(false);
