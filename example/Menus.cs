@@ -51,7 +51,7 @@ public static class Menus
 
 		GameObject ui = Kit.UIRoot("UI Root");
 		ui.transform.FindChild("Camera").gameObject.AddComponent<BBFix>();
-		GameObject logo = Kit.Label("Logo", ui, 0, 320, "Little Conquest").gameObject;
+		GameObject logo = Kit.Label("Logo", ui, 0, 320, "Logo").gameObject;
 
 		// The left menu and its buttons.
 		GameObject left = Kit.Obj("LeftMenu", ui);
