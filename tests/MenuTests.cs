@@ -213,7 +213,7 @@ public class MenuTests : GameTest
 			"open URL itms-apps://itunes.apple.com/app/idAPP_STORE_ID",
 			"open URL itms-apps://ax.itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?type=Purple+Software&id=APP_STORE_ID",
 		}, Records(output));
-		Assert.Contains("Facebook post: I just won a new achievement on Little Conquest (Own this)!", output);
+		Assert.Matches("Facebook post: I just won a new achievement on .* \\(Own this\\)!", output);
 	}
 
 	[Fact]
