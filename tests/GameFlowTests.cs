@@ -33,16 +33,6 @@ public class GameFlowTests : GameTest
 
 	static void Attack(string from, string to) { Do("tap " + from, "tap " + to); }
 
-	// What the host prints while it runs the commands.
-	static string Out(params string[] commands)
-	{
-		System.IO.TextWriter old = System.Console.Out;
-		System.IO.StringWriter w = new System.IO.StringWriter();
-		System.Console.SetOut(w);
-		try { Do(commands); } finally { System.Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	static int Times(string text, string what) { return text.Split('\n').Count(l => l.Contains(what)); }
 
 	[Theory, InlineData(0, 2), InlineData(1, 3)]
@@ -50,7 +40,7 @@ public class GameFlowTests : GameTest
 	{
 		Preferences.SetLong("difficulty", difficulty);
 		Start("Level15");
-		Assert.Equal(attacks, Times(Out("wait 24"), "sound Attack"));
+		Assert.Equal(attacks, Times(Output("wait 24"), "sound Attack"));
 	}
 
 	[Fact]
@@ -119,7 +109,7 @@ public class GameFlowTests : GameTest
 		Start("Level4", () => { Level.setup.playNextLevel = false; Level.end.showAchievement = true; Level.end.achievementCode = "knock"; });
 		Find("Level4/EgyptHouse").GetComponent<Base>().count = 1;
 		Attack("Level4/GreekHouse", "Level4/EgyptHouse");
-		Assert.Equal(1, Times(Out("wait 6"), "achievement 1387"));
+		Assert.Equal(1, Times(Output("wait 6"), "achievement 1387"));
 		Assert.Equal("Victory", Text(UI + "Anchor/EndGamePanel/TitleLabel"));
 		Assert.False(Shown(UI + "Anchor/EndGamePanel/ButtonsPanel/NextLevelButton"));
 	}
@@ -158,7 +148,7 @@ public class GameFlowTests : GameTest
 	public void Level4MagicHouseGivesTrophy()
 	{
 		Start("Level4");
-		string o = Out("tap Level4/GreekHouse", "tap Level4/GreekHouse_Magic", "wait 3");
+		string o = Output("tap Level4/GreekHouse", "tap Level4/GreekHouse_Magic", "wait 3");
 		Assert.Equal("AchievementIt's a kind of Magic!", Text(Msg + "/MainLabel"));
 		Assert.Contains("achievement 1381", o);
 		Do("wait 8");

@@ -27,6 +27,17 @@ public abstract class GameTest
 			Program.Do(c);
 	}
 
+	/// <summary>Runs host commands and gives back what the host printed meanwhile.</summary>
+	protected static string Output(params string[] commands)
+	{
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		System.IO.TextWriter old = System.Console.Out;
+		System.Console.SetOut(w);
+		try { Do(commands); }
+		finally { System.Console.SetOut(old); }
+		return w.ToString();
+	}
+
 	protected static GameObject Find(string path)
 	{
 		GameObject go = EngineHost.Find(path);

@@ -1,6 +1,5 @@
 // Jobs J1-J11 and J28: the menus, played by taps from the example's scenes.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,16 +13,6 @@ public class MenuTests : GameTest
 	}
 
 	static bool Active(string path) { return Find(path).activeInHierarchy; }
-
-	static string Output(params string[] commands)
-	{
-		StringWriter w = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(w);
-		try { Do(commands); }
-		finally { Console.SetOut(old); }
-		return w.ToString();
-	}
 
 	static string[] Records(string output)
 	{
