@@ -390,14 +390,10 @@ public class GameFlowTests : GameTest
 	{
 		EngineHost.SetScreenSize(1280, 720);
 		EngineHost.Platform = RuntimePlatform.BB10Player;
-		try
-		{
-			Load("MainMenu");
-			Do("wait 0.1");
-			Assert.Equal(55, Camera.main.fieldOfView);
-			Assert.False(Find("UI Root/Camera").GetComponent<UICamera>().useMouse);
-		}
-		finally { EngineHost.SetScreenSize(1024, 768); EngineHost.Platform = RuntimePlatform.WindowsPlayer; }
+		Load("MainMenu");
+		Do("wait 0.1");
+		Assert.Equal(55, Camera.main.fieldOfView);
+		Assert.False(Find("UI Root/Camera").GetComponent<UICamera>().useMouse);
 	}
 
 	[Fact]

@@ -30,15 +30,8 @@ public class MenuTests : GameTest
 	{
 		Preferences.SetFloat("musicVolume", 0.4f);
 		EngineHost.SetScreenSize(1280, 800);
-		try
-		{
-			EngineHost.LoadScene("Cover");
-			Assert.Equal(new Rect(0, 0, 1280, 800), Find("Background").GetComponent<GUITexture>().pixelInset);
-		}
-		finally
-		{
-			EngineHost.SetScreenSize(1024, 768);
-		}
+		EngineHost.LoadScene("Cover");
+		Assert.Equal(new Rect(0, 0, 1280, 800), Find("Background").GetComponent<GUITexture>().pixelInset);
 		EngineHost.Step();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(0.4f, Find("CoverMusic").audio.volume);
@@ -181,20 +174,10 @@ public class MenuTests : GameTest
 	{
 		Load("MainMenu");
 		Do("wait 3");
-		RuntimePlatform platform = EngineHost.Platform;
-		string os = EngineHost.OperatingSystem, output;
-		try
-		{
-			output = Output("tap UI Root/LeftMenu/Help", "tap UI Root/BottomMenu/CyleVel", "tap UI Root/BottomMenu/FacebookLike",
-				"tap UI Root/BottomMenu/TwitterFollow", "tap UI Root/RateMenu/Rate", "tap UI Root/LeftMenu/Achievements",
-				"platform IPhonePlayer iPhone OS 7.1.2", "tap UI Root/RateMenu/Rate",
-				"platform IPhonePlayer iPhone OS 6.1", "tap UI Root/RateMenu/Rate", "tap UI Root/BottomMenu/FacebookShare");
-		}
-		finally
-		{
-			EngineHost.Platform = platform;
-			EngineHost.OperatingSystem = os;
-		}
+		string output = Output("tap UI Root/LeftMenu/Help", "tap UI Root/BottomMenu/CyleVel", "tap UI Root/BottomMenu/FacebookLike",
+			"tap UI Root/BottomMenu/TwitterFollow", "tap UI Root/RateMenu/Rate", "tap UI Root/LeftMenu/Achievements",
+			"platform IPhonePlayer iPhone OS 7.1.2", "tap UI Root/RateMenu/Rate",
+			"platform IPhonePlayer iPhone OS 6.1", "tap UI Root/RateMenu/Rate", "tap UI Root/BottomMenu/FacebookShare");
 		Assert.Equal(new[] {
 			"open URL http://www.cylevel.net/index.php/component/content/article/15-about-joomla/245",
 			"open URL http://www.cylevel.net", "open URL http://www.facebook.com/cylevelgames",
@@ -209,29 +192,22 @@ public class MenuTests : GameTest
 	public void J9_HelpScalesShowsBuildingsAndCivilisationsAndGoesBack()
 	{
 		EngineHost.SetScreenSize(2048, 1536);
-		try
-		{
-			Load("Help");
-			Assert.Equal(new Rect(40, 1200, 200, 200), Find("Help/Panel/HouseBG").GetComponent<GUITexture>().pixelInset);
-			Assert.Equal("DIOGENES TH Title HD", Find("Help/Panel/UnitName").GetComponent<GUIText>().font.name);
-			Assert.Equal("House", Text("Help/Panel/UnitName"));
-			Assert.Equal("Hero", Text("Help/Panel/SecondaryIcon/SecondaryUnitText"));
-			Do("tap Help/Panel/TowerBG");
-			Assert.Equal("Tower", Text("Help/Panel/UnitName"));
-			Assert.Equal("What a tower does", Text("Help/Panel/DescriptionText"));
-			Assert.Equal("Hoplite", Text("Help/Panel/PrimaryIcon/PrimaryUnitText"));
-			Do("tap Help/Panel/NormanSwitch");
-			Assert.Equal("Normans", Text("Help/Panel/Greeks"));
-			Assert.Equal("Knight", Text("Help/Panel/PrimaryIcon/PrimaryUnitText"));
-			Assert.Equal("NormanTower", Find("Help/Panel/Icon").GetComponent<GUITexture>().texture.name);
-			Assert.Equal(new[] { "open URL http://www.cylevel.net/index.php/component/content/article/15-about-joomla/245/" }, Records(Output("tap Help/Panel/MoreBG")));
-			Do("tap Help/Panel/Back");
-			Assert.Equal("MainMenu", Application.loadedLevelName);
-		}
-		finally
-		{
-			EngineHost.SetScreenSize(1024, 768);
-		}
+		Load("Help");
+		Assert.Equal(new Rect(40, 1200, 200, 200), Find("Help/Panel/HouseBG").GetComponent<GUITexture>().pixelInset);
+		Assert.Equal("DIOGENES TH Title HD", Find("Help/Panel/UnitName").GetComponent<GUIText>().font.name);
+		Assert.Equal("House", Text("Help/Panel/UnitName"));
+		Assert.Equal("Hero", Text("Help/Panel/SecondaryIcon/SecondaryUnitText"));
+		Do("tap Help/Panel/TowerBG");
+		Assert.Equal("Tower", Text("Help/Panel/UnitName"));
+		Assert.Equal("What a tower does", Text("Help/Panel/DescriptionText"));
+		Assert.Equal("Hoplite", Text("Help/Panel/PrimaryIcon/PrimaryUnitText"));
+		Do("tap Help/Panel/NormanSwitch");
+		Assert.Equal("Normans", Text("Help/Panel/Greeks"));
+		Assert.Equal("Knight", Text("Help/Panel/PrimaryIcon/PrimaryUnitText"));
+		Assert.Equal("NormanTower", Find("Help/Panel/Icon").GetComponent<GUITexture>().texture.name);
+		Assert.Equal(new[] { "open URL http://www.cylevel.net/index.php/component/content/article/15-about-joomla/245/" }, Records(Output("tap Help/Panel/MoreBG")));
+		Do("tap Help/Panel/Back");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]

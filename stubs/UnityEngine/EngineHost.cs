@@ -55,6 +55,8 @@ namespace UnityEngine {
 			Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0; Time.frameCount = 0; Time.timeScale = 1;
 			Input.down = Input.up = Input.held = false; Input.mousePosition = new Vector3(0, 0, 0);
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
+			SetScreenSize(1024, 768); Platform = RuntimePlatform.WindowsPlayer;
+			OperatingSystem = System.Runtime.InteropServices.RuntimeInformation.OSDescription;
 		}
 
 		public static void LoadScene(string name) => Load(name);
