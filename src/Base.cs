@@ -141,8 +141,10 @@ public class Base : AttackableBase
         {
             buildN = "Hero";
             power = count * 0.4f;
-            if(!isEnemy)
+            if(!isEnemy) {
                 PlayerController.Coins--;
+                PlayerController.GetHud().UpdateCoins();
+            }
             count = 1;
             attackPercentage = 0.5f;
             selectedMenu = PlayerController.GetHud().halfTroops;

@@ -39,7 +39,7 @@ public class BaseManager
                 Base bb = (Base)b;
                 if (Time.time - bb.lastUpdate >= bb.difficulty.growDelay) {
                 
-                    bb.Count += bb.difficulty.growPerSecond;
+                    bb.Count += bb.difficulty.growPerSecond + bb.additionalGrow;
                 
                     bb.lastUpdate = Time.time;
                 }

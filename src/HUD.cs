@@ -138,9 +138,7 @@ public class HUD : MonoBehaviour, EventListener
 		upgrade=popups.transform.FindChild("UpgradeButton").gameObject;
 
 		magicPopups=newUIInstance.transform.FindChild("Camera/RightAnchor/MagicPanel").gameObject;
-		// powerA reads the same HalfCheckbox as halfTroops, so GetPowerA and halfTroops return the
-		// same widget.
-		powerA=popups.transform.FindChild("HalfCheckbox").GetComponent<UICheckbox>();
+		powerA=magicPopups.transform.FindChild("PowerA").GetComponent<UICheckbox>();
 
 		msgContainer=newUIInstance.transform.FindChild("Camera/BottomAnchor/MessagePanel").gameObject;
 		msgPrimary=FindUIText("Camera/BottomAnchor/MessagePanel/MainLabel");
@@ -439,12 +437,12 @@ public class HUD : MonoBehaviour, EventListener
 		UISprite sp=newUIInstance.transform.FindChild("Camera/Anchor/Veil/Sprite").GetComponent<UISprite>();
 		UILabel vs=newUIInstance.transform.FindChild("Camera/Anchor/Veil/Versus").GetComponent<UILabel>();
 
-		// Levels from 20 up match neither branch and keep whatever sprite and text the prefab
+		// Levels from 21 up match neither branch and keep whatever sprite and text the prefab
 		// already has.
 		if(level < 11){
 			sp.spriteName="greek_vs_egyptian";
 			vs.text=Localization.instance.Get("Greeks_Egyptians");
-		}else if(level>=11 && level < 20){
+		}else if(level>=11 && level <= 20){
 			sp.spriteName="vikings_vs_normans";
 			vs.text=Localization.instance.Get("Vikings_Normans");
 		}

@@ -30,11 +30,11 @@ public class HitAndGo : MonoBehaviour {
 				else {
 					// Armor is a percentage: power 10, armor 30 gives -0.3 - 7 = -7.3. Clamped so
 					// a hit never heals.
-					lifeReduction = -0.3f - (power - power * f.armor/100);
+					lifeReduction = -0.3f - (power - power * (f.armor + f.additionalArmor)/100);
 					lifeReduction = lifeReduction > 0f ? 0f : lifeReduction; }
 				break;
 			case 9:
-				lifeReduction = -0.3f - (power - power * f.armor/100);
+				lifeReduction = -0.3f - (power - power * (f.armor + f.additionalArmor)/100);
 				lifeReduction = lifeReduction > 0f ? 0f : lifeReduction;
 				break;
 			default:
@@ -45,7 +45,7 @@ public class HitAndGo : MonoBehaviour {
 		else {
 			switch (f.GetEnterPoint().gameObject.layer) {
 			case 10:
-				lifeReduction = -0.3f - (power - power * f.armor/100);
+				lifeReduction = -0.3f - (power - power * (f.armor + f.additionalArmor)/100);
 				lifeReduction = lifeReduction > 0f ? 0f : lifeReduction;
 				break;
 			case 9:

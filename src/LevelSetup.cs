@@ -17,6 +17,7 @@ public class LevelSetup : MonoBehaviour {
 			HUD hud = PlayerController.GetHud ();
 			hud.playNextLevel = playNextLevel;
 			hud.forceNextLevel = forceNextLevel;
+			hud.UpdateCoins();
 		}
 	}
 	

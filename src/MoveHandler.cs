@@ -58,9 +58,7 @@ public class MoveHandler
             pos.z = maxZPosition - oldPos.z;
         }
         
-        // Translate works in local space, so the clamping assumes the camera's axes line up with
-        // the world X/Z.
-        transform.Translate(pos); 
+        transform.position = oldPos + pos;
     }
 
 }

@@ -44,8 +44,8 @@ public class PlayNextLevel : MonoBehaviour
                 Application.LoadLevel("MultiplayerLobby");    
             }          
         }else {
-            // Difficulty drops by one and is kept in -1..2; the default 1 becomes 0.
-            long currentDiff = Preferences.GetLong("difficulty", 1);
+            // Difficulty drops by one and is kept in -1..2; the default 0 becomes -1.
+            long currentDiff = Preferences.GetLong("difficulty", 0);
             currentDiff --;
             if(currentDiff < -1) currentDiff = -1;
             if(currentDiff > 2) currentDiff = 2;

@@ -20,7 +20,8 @@ public class TWTween : MonoBehaviour
 	bool realTime, easeOutQuad;
 
 	/// <summary>
-	/// The object's tween of that kind, reset: a running one is replaced and its end action dropped.
+	/// The object's tween of that kind, reset: a running one is replaced. A replaced rotation still
+	/// runs its end action (ArrowButton waits for it); a replaced move or value drops it.
 	/// </summary>
 	public static TWTween For(GameObject target, Kind kind)
 	{
@@ -33,6 +34,8 @@ public class TWTween : MonoBehaviour
 			tween = target.AddComponent<TWTween>();
 			tween.kind = kind;
 		}
+		else if (tween.running && kind == Kind.Rotate && tween.onEnd != null)
+			tween.onEnd();
 		tween.running = true;
 		tween.onEnd = null;
 		tween.onValue = null;

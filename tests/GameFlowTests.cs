@@ -316,6 +316,7 @@ public class GameFlowTests : GameTest
 	public void VikingsLevel10StartsBothSpawners()
 	{
 		Start("Level20");
+		Assert.Equal("Vikings_Normans", Text(UI + "Anchor/Veil/Versus"));
 		Do("wait 3");
 		Assert.Equal("Wave 1 of 2", Text(Msg + "/MainLabel"));
 	}

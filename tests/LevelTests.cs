@@ -47,6 +47,7 @@ public class LevelTests : LevelTest
 	{
 		Open("Level2");
 		Do("wait 1");
+		Assert.Equal("$5", Text(UI + "TopLeftAnchor/Panel/Coins/Coins"));
 		Assert.Equal("Level2_title1", Text(UI + "BottomAnchor/Panel/TitleLabel"));
 		Assert.False(Shown(UI + "TopLeftAnchor/Panel/Button"));
 		Do("tap", "wait 1");
@@ -202,7 +203,9 @@ public class LevelTests : LevelTest
 		EnemyController.defeated = true;
 		Do("wait 1", "tap " + UI + "Anchor/NewUnitPanel/Close", "wait 1.5", "tap " + UI + "BottomAnchor/Panel/CloseButton",
 			"wait 1", "tap", "wait 1", "tap", "wait 4.5");
-		Do("tap Level5/Altar", "wait 0.3", "tap " + UI + "RightAnchor/MagicPanel/PowerA", "tap Level5/Cavalry1/EgyptCavalry", "wait 2");
+		Do("tap Level5/Altar", "wait 0.3");
+		Assert.True(Get<UICheckbox>(UI + "RightAnchor/MagicPanel/PowerA").isChecked);
+		Do("tap " + UI + "RightAnchor/MagicPanel/PowerA", "tap Level5/Cavalry1/EgyptCavalry", "wait 2");
 		Assert.Equal("00", Text("Level5/Cavalry1/EgyptCavalry/Flag/Counter"));
 		Assert.Equal("$3", Text(UI + "TopLeftAnchor/Panel/Coins/Coins"));
 		Assert.Contains(EventsEnum.MAGIC_TARGET_SELECTED, events);

@@ -29,7 +29,8 @@ public class RulesCombatTests : LevelTest
 		Assert.Equal(12.5f, own.count, 3);
 		Hit(true, 4, enemy);
 		Assert.Equal(10.5f, enemy.count, 3);
-		enemy.armor = 200;
+		enemy.armor = 100;
+		enemy.additionalArmor = 100;
 		Hit(false, 4, enemy);
 		Assert.Equal(10.5f, enemy.count, 3);
 	}
@@ -122,6 +123,10 @@ public class RulesCombatTests : LevelTest
 		Assert.Equal(20, b.additionalArmor);
 		Do("wait 1");
 		Assert.True(Shown("Level15/VikingHouse/UpgradeB"));
+		PlayerController.GetInstance().canGrow = true;
+		while (b.count == 0)
+			EngineHost.Step();
+		Assert.Equal(2, b.count);
 	}
 
 	void Upgrade()
@@ -141,7 +146,7 @@ public class RulesCombatTests : LevelTest
 		Do("tap Ground/Ground");
 		PlayerController.Coins = 1;
 		Do("tap Level6/GreekHouse", "wait 0.3", "tap " + panel + "HeroCheckbox", "tap Level6/EgyptHouse");
-		Assert.Equal(0, PlayerController.Coins);
+		Assert.Equal("$0", Text(UI + "TopLeftAnchor/Panel/Coins/Coins"));
 		Assert.Equal(12f, EngineHost.Find("Hero(Clone)").GetComponent<Hero>().power, 3);
 		Assert.Equal("00", Text("Level6/GreekHouse/Flag/Counter"));
 	}
@@ -157,5 +162,8 @@ public class RulesCombatTests : LevelTest
 		Assert.Equal(17, cam.position.x, 2);
 		Do("drag Ground/Ground 4000 0");
 		Assert.Equal(-7, cam.position.x, 2);
+		float height = cam.position.y;
+		Do("drag Ground/Ground 0 -100", "drag Ground/Ground 0 -100");
+		Assert.Equal(height, cam.position.y, 2);
 	}
 }

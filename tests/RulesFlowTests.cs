@@ -73,7 +73,6 @@ public class RulesFlowTests : GameTest
 		Finish(true, 10, 0, 0, 0, 0);
 		Do("tap " + End + "ButtonsPanel/NextLevelButton", "wait 1");
 		Assert.Equal("Level16", Application.loadedLevelName);
-		Preferences.SetLong("difficulty", 0);
 		Finish(false, 10, 0, 0, 0, 0);
 		Do("tap " + End + "ButtonsPanel/NextLevelButton", "wait 1");
 		Assert.Equal(-1, Preferences.GetLong("difficulty", 9));

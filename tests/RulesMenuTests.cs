@@ -64,5 +64,7 @@ public class RulesMenuTests : GameTest
 		Assert.Equal(105.5f, map.localEulerAngles.y, 2);
 		Do("tap UI Root/Arrows/Left", "wait 1");
 		Assert.Equal(70.5f, map.localEulerAngles.y, 2);
+		Do("tap UI Root/Arrows/Left", "tap Map/Vikings", "wait 1", "tap UI Root/Arrows/Left", "wait 1");
+		Assert.Equal(0.5f, map.localEulerAngles.y, 2);
 	}
 }
