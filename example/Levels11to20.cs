@@ -186,7 +186,7 @@ public static partial class Levels
 		root.AddComponent<Vikings_level10>();
 	}
 
-	//A skirmish map of Menus.Skirmishes[i]: no dialogs, no next level.
+	//A skirmish map of Menus.Skirmishes[i]: no dialogs, no next level; the first has the player's altar.
 	public static void Skirmish(int i)
 	{
 		string[] s = Menus.Skirmishes[i];
@@ -202,11 +202,13 @@ public static partial class Levels
 		Level.AddTower("Tower", "Neutral", 7, 1, 5, 5, other);
 		Level.AddBase(other + "House", "Enemy", 10, 0, 12, "House", other);
 		Level.AddBase(other + "Calvary", "Enemy", 10, 4, 6, "Cavalry", other);
+		if (i == 0)
+			Level.AddMagic("Altar", 0, -4);
 		Level.Go();
 	}
 
 	//The multiplayer match (no AI; building names are the message ids): its root takes the messages, e.g.
-	//`send Match1 GameLoaded`, `send Match1 Attack NormanHouse:House:10:5`. The name must be five letters and a number (ShowVersus).
+	//`send Match11 GameLoaded`, `send Match11 Attack NormanHouse:House:10:5`. The name must be five letters and a number (ShowVersus).
 	public static void Multiplayer(string scene)
 	{
 		GameObject root = Level.Common(scene);

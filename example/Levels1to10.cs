@@ -72,6 +72,7 @@ public static partial class Levels
 		Level.AddBase("EgyptHouse", "Enemy", 10, 0, 10, "House", "Egypt");
 		Level.Objectives("Level2_title1", "Level2_m1", "Level2_title2", "Level2_m2");
 		root.AddComponent<Level2>().timer = Level.Hint("CavalryHint", 5, 3, "Capture the cavalry");
+		Kit.Obj("Spoiler", root).AddComponent<Spoiler>().text = "Riders reach far bases fast: send them at the Egyptians' house.";
 		NewUnit("Rider", "Cavalry", "Cavalry", "Far bases", "Nothing");
 		Level.end.showAchievement = true;
 		Level.end.achievementMessage = "Own this!";
@@ -109,16 +110,16 @@ public static partial class Levels
 	// The altar: the new-unit panel first, then the altar's dialog and tips, then the objectives.
 	static void Level5(GameObject root)
 	{
-		Level.AddBase("GreekHouse", "Player", 0, 0, 14);
+		Level.AddBase("GreekHouse", "Player", 0, 0, 20);
 		Magic altar = Level.AddMagic("Altar", 0, 4);
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject group = Kit.Obj("Cavalry" + (i + 1), root);
-			Base c = Level.AddBase("EgyptCavalry", "Neutral", 5, 5 - 4 * i, 5, "Cavalry", "Egypt");
+			Base c = Level.AddBase("EgyptCavalry", "Enemy", 5, 5 - 4 * i, 3, "Cavalry", "Egypt");
 			c.transform.parent = group.transform;
 			Kit.Obj("Marker", c.gameObject, 0, 4, 0).AddComponent<ArrowAnimator>();
 		}
-		Level.AddBase("EgyptHouse", "Enemy", 10, 1, 10, "House", "Egypt");
+		Level.AddBase("EgyptHouse", "Enemy", 10, 1, 6, "House", "Egypt");
 		Level.Objectives("Level5_title1", "Level5_m1");
 		Level.objectives.startWithNewUnit = true;
 		Level.objectives.autoStart = false;
@@ -165,6 +166,7 @@ public static partial class Levels
 		Base home = Level.AddBase("GreekHouse", "Player", 0, 0, 15);
 		Level.AddTower("GreekTower", "Player", 3, 1.5f, 5, 5);
 		Level.Objectives("Level8_title1", "Level8_m1", "Level8_title2", "Level8_m2");
+		Level.objectives.canSkip = true;
 		Level.EndsByScript(true, true);
 		TDSpawner s = root.AddComponent<TDSpawner>();
 		s.enabled = false;

@@ -16,7 +16,7 @@ public static class Menus
 	};
 
 	/// <summary>The scene a multiplayer match plays (the lobby's MatchStandIn loads it: `send UI Root Match host:Alias`).</summary>
-	public const string MultiplayerLevel = "Match1";
+	public const string MultiplayerLevel = "Match11";
 
 	public static void Cover()
 	{

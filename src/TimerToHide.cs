@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Hides its object a number of seconds (game time) after Reset(); used by the HUD's message
-/// panel and the levels' hints. Registered with TipManager, which restarts it at the game start
-/// when autoStart is set, and shows it again with "Show tips".
+/// panel and the levels' hints. The hints (autoStart set) register with TipManager, which
+/// restarts them at the game start and shows them again with "Show tips"; the message panel
+/// clears autoStart and is restarted by the HUD alone.
 /// </summary>
 public class TimerToHide : MonoBehaviour
 {
@@ -14,7 +15,8 @@ public class TimerToHide : MonoBehaviour
 
 	void Awake()
 	{
-		TipManager.Register(this);
+		if (autoStart)
+			TipManager.Register(this);
 	}
 
 	/// <summary>

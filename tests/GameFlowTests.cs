@@ -75,6 +75,21 @@ public class GameFlowTests : GameTest
 	}
 
 	[Fact]
+	public void ShowTipsBringsBackTheHintsAndTheSpoilerUntilATap()
+	{
+		Start("Level2");
+		Do("wait 9", "tap " + UI + "TopLeftAnchor/Panel/Button", "tap " + UI + "Anchor/Panel/ShowTips");
+		Assert.True(Shown("Level2/CavalryHint"));
+		Assert.False(Shown(Msg));
+		Assert.Equal("Riders reach far bases fast: send them at the Egyptians' house.", Text(UI + "TopAnchor/TipPanel/Text"));
+		Assert.True(Shown(UI + "TopAnchor/TipPanel"));
+		Assert.Equal(0, Time.timeScale);
+		Do("tap", "wait 1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown(UI + "TopAnchor/TipPanel"));
+	}
+
+	[Fact]
 	public void PauseOptionsSwapPanelsAndOkStoresVolumes()
 	{
 		Start("Level4");
@@ -161,6 +176,8 @@ public class GameFlowTests : GameTest
 		Load("Level5");
 		Do("wait 1", "tap " + UI + "Anchor/NewUnitPanel/Close", "wait 1");
 		Assert.Equal("This is your magic Altar", Text(Dlg + "TitleLabel"));
+		Do("wait 0.5", "tap " + Dlg + "CloseButton", "wait 1", "tap", "wait 1", "tap", "wait 4.5", "tap Level5/GreekHouse", "tap Level5/Cavalry1/EgyptCavalry", "wait 4");
+		Assert.Equal("Building Captured, only 2 more to go!", Text(Msg + "/MainLabel"));
 	}
 
 	[Fact]
@@ -176,6 +193,14 @@ public class GameFlowTests : GameTest
 	{
 		Start("Level8");
 		Do("wait 2");
+		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
+	}
+
+	[Fact]
+	public void Level8SkipStartsTheWavesAtOnce()
+	{
+		Load("Level8");
+		Do("wait 1", "tap " + Dlg + "SkipLabel", "wait 4", "wait 2");
 		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
 	}
 
@@ -324,25 +349,27 @@ public class GameFlowTests : GameTest
 	[Fact]
 	public void MultiplayerMatchStartsAndAppliesMessages()
 	{
-		Load("Match1");
-		Do("wait 1", "send Match1 GameLoaded", "wait 4");
-		Assert.Equal("Player", Find("Match1/VikingHouse").tag);
-		Do("send Match1 Pump House,9");
-		Assert.Equal(9, Count("Match1/House"));
+		Load("Match11");
+		Do("wait 1", "send Match11 GameLoaded");
+		Assert.Equal("Vikings_Normans", Text(UI + "Anchor/Veil/Versus"));
+		Do("wait 4");
+		Assert.Equal("Player", Find("Match11/VikingHouse").tag);
+		Do("send Match11 Pump House,9");
+		Assert.Equal(9, Count("Match11/House"));
 	}
 
 	[Fact]
 	public void MultiplayerAttackUpgradePowerAndBaseChangeApply()
 	{
-		Load("Match1");
-		Do("wait 1", "send Match1 GameLoaded", "wait 4", "tap Match1/VikingCalvary");
-		Do("send Match1 SetAttackingPower NormanHouse:0.25", "send Match1 Attack NormanHouse:House:12:5");
-		Assert.Equal(9, Count("Match1/NormanHouse"));
-		Do("send Match1 Upgrade NormanCalvary", "send Match1 BaseChanged VikingCalvary:3", "wait 3");
-		Assert.True(Shown("Match1/NormanCalvary/UpgradeA"));
-		Assert.Equal("Enemy", Find("Match1/VikingCalvary").tag);
-		Assert.False(Shown("Match1/VikingCalvary/Selection"));
-		Assert.True(Count("Match1/House") < 5);
+		Load("Match11");
+		Do("wait 1", "send Match11 GameLoaded", "wait 4", "tap Match11/VikingCalvary");
+		Do("send Match11 SetAttackingPower NormanHouse:0.25", "send Match11 Attack NormanHouse:House:12:5");
+		Assert.Equal(9, Count("Match11/NormanHouse"));
+		Do("send Match11 Upgrade NormanCalvary", "send Match11 BaseChanged VikingCalvary:3", "wait 3");
+		Assert.True(Shown("Match11/NormanCalvary/UpgradeA"));
+		Assert.Equal("Enemy", Find("Match11/VikingCalvary").tag);
+		Assert.False(Shown("Match11/VikingCalvary/Selection"));
+		Assert.True(Count("Match11/House") < 5);
 	}
 
 	[Fact]
@@ -351,10 +378,10 @@ public class GameFlowTests : GameTest
 		Load("MultiplayerLobby");
 		try
 		{
-			Do("send UI Root Match guest:Rival", "wait 1", "send Match1 GameLoaded", "wait 4", "tap Match1/NormanHouse");
-			Assert.Equal("Enemy", Find("Match1/VikingHouse").tag);
-			Assert.Equal(9, Find("Match1/NormanHouse/EnterPoint").layer);
-			Assert.True(Shown("Match1/NormanHouse/Selection"));
+			Do("send UI Root Match guest:Rival", "wait 1", "send Match11 GameLoaded", "wait 4", "tap Match11/NormanHouse");
+			Assert.Equal("Enemy", Find("Match11/VikingHouse").tag);
+			Assert.Equal(9, Find("Match11/NormanHouse/EnterPoint").layer);
+			Assert.True(Shown("Match11/NormanHouse/Selection"));
 		}
 		finally { MultiplayerListener.isMatchStarted = false; }
 	}

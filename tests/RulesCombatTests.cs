@@ -152,6 +152,29 @@ public class RulesCombatTests : LevelTest
 	}
 
 	[Fact]
+	public void AltarCastsOnlyWhenReadyAndRetiresAfterMaxUse()
+	{
+		Play("Clash1", 0, quiet: true);
+		PlayerController.Coins = 20;
+		for (int cast = 1; cast <= 5; cast++)
+		{
+			Cast();
+			Cast();
+			Assert.Equal(20 - 2 * cast, PlayerController.Coins);
+			Do("wait 22");
+		}
+		Assert.False(Shown("Clash1/Altar/Icon"));
+		Assert.False(Shown(UI + "BottomAnchor/ManaPanel"));
+		Cast();
+		Assert.Equal(10, PlayerController.Coins);
+	}
+
+	void Cast()
+	{
+		Do("tap Clash1/Altar", "wait 0.3", "tap Clash1/EgyptianHouse");
+	}
+
+	[Fact]
 	public void DraggingPansTheCameraOnlyInsideTheLimit()
 	{
 		Play("Level15", quiet: true);

@@ -94,16 +94,16 @@ public class RulesFlowTests : GameTest
 	[Fact]
 	public void MalformedNetworkMessagesAreIgnored()
 	{
-		Load("Match1");
-		float house = Find("Match1/House").GetComponent<AttackableBase>().count;
+		Load("Match11");
+		float house = Find("Match11/House").GetComponent<AttackableBase>().count;
 		foreach (string m in new[] { "Attack NormanHouse:House:x:5", "Attack NormanHouse:House:5", "Attack Nobody:House:5:5", "Upgrade Nobody",
 			"SetAttackingPower House", "SetAttackingPower House:x", "BaseChanged House", "BaseChanged House:x", "BaseChanged Nobody:3", "Pump House", "Pump House,x:Nobody,4" })
-			Do("send Match1 " + m);
-		Assert.Equal(house, Find("Match1/House").GetComponent<AttackableBase>().count);
-		Assert.Equal("Neutral", Find("Match1/House").tag);
+			Do("send Match11 " + m);
+		Assert.Equal(house, Find("Match11/House").GetComponent<AttackableBase>().count);
+		Assert.Equal("Neutral", Find("Match11/House").tag);
 		Assert.Empty(EngineHost.Errors);
-		Do("send Match1 Pump House,x:House,7", "send Match1 BaseChanged House:4");
-		Assert.Equal("Enemy", Find("Match1/House").tag);
-		Assert.Equal(4, Find("Match1/House").GetComponent<AttackableBase>().count);
+		Do("send Match11 Pump House,x:House,7", "send Match11 BaseChanged House:4");
+		Assert.Equal("Enemy", Find("Match11/House").tag);
+		Assert.Equal(4, Find("Match11/House").GetComponent<AttackableBase>().count);
 	}
 }
