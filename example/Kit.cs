@@ -177,10 +177,10 @@ public static class Kit
 		return r;
 	}
 
-	// Blank placeholder assets with a name.
+	// Blank placeholder assets with a name; a material's texture is named after it.
 	public static Texture2D Tex(string name) { return new Texture2D(name); }
 	public static AudioClip Clip(string name) { return new AudioClip(name); }
-	public static Material Mat(string name) { return new Material(name); }
+	public static Material Mat(string name) { Material m = new Material(name); m.SetTexture("_MainTex", Tex(name)); return m; }
 	public static Font Font(string name) { return new Font(name); }
 
 	/// <summary>Path of an object from its root, as the host's commands take it.</summary>

@@ -46,7 +46,7 @@ public static class Level
 		player = Root("PlayerController").AddComponent<PlayerController>();
 		GameObject limit = Kit.Obj("CameraLimit", player.gameObject, 5, 0, -4);
 		limit.transform.localScale = new Vector3(24, 1, 16);
-		Kit.Rend(limit, "Limit");
+		Kit.Rend(limit, "Limit").enabled = false;
 		player.cameraLimit = limit;
 
 		EnemyController ec = Root("EnemyController").AddComponent<EnemyController>();
@@ -123,6 +123,7 @@ public static class Level
 		GameObject p = EngineHost.MakePrefab(name);
 		p.AddComponent<NavMeshAgent>().speed = 3;
 		Kit.Audio(p, name);
+		Kit.Rend(p, name);
 		p.AddComponent<T>();
 		if (typeof(Tank).IsAssignableFrom(typeof(T)))
 		{

@@ -246,9 +246,16 @@ public static class Program
 			Console.WriteLine("time scale: " + (timeScale = Time.timeScale));
 	}
 
+	// Objects of one path showing the same (units on their way) print once with their number: "[Soldier] x3".
 	static void Put(Dictionary<string, string> d, string path, string value)
 	{
 		string old;
+		int n = 1;
+		if (d.TryGetValue(path, out old) && (old == value || old.StartsWith(value + " x") && int.TryParse(old.Substring(value.Length + 2), out n)))
+		{
+			d[path] = value + " x" + (n + 1);
+			return;
+		}
 		d[path] = d.TryGetValue(path, out old) && old != "(shown)" ? old + " " + value : value;
 	}
 }

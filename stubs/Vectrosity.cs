@@ -1,5 +1,5 @@
 // Stands in for the Vectrosity line-drawing plug-in: a line keeps its points, material and width, and
-// while drawn it shows as a scene object named after it.
+// while drawn it shows as a scene object named after it, at its first point, with its material.
 using UnityEngine;
 
 public enum LineType { Continuous }
@@ -31,7 +31,10 @@ public static class Vector
 
 	public static void DrawLine3D(VectorLine line)
 	{
-		if (line.vectorObject == null) line.vectorObject = new GameObject(line.name == "" ? "Vector line" : line.name);
+		if (line.vectorObject != null) return;
+		line.vectorObject = new GameObject(line.name == "" ? "Vector line" : line.name);
+		line.vectorObject.transform.position = line.points3[0];
+		line.vectorObject.AddComponent<MeshRenderer>().sharedMaterial = line.material;
 	}
 
 	public static void DestroyLine(ref VectorLine line)

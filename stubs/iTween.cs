@@ -28,7 +28,7 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "position", args, false); }
 	public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
-	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, "rotation", args, false); }
+	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, "rotation", args, false); EngineHost.Record(target.name + " turns to " + (target.GetComponent<iTween>().to + Vector3.zero)); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args, false); }
 
 	public static void CameraFadeAdd()

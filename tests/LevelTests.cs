@@ -71,23 +71,23 @@ public class LevelTests : LevelTest
 	public void J13_SelectSendCaptureDeselect()
 	{
 		Play("Level15");
-		Do("tap Level15/VikingHouse");
+		Assert.Contains("[Selection]", Output("tap Level15/VikingHouse"));
 		Assert.True(Shown("Level15/VikingHouse/Selection"));
 		Assert.True(Shown(UI + "BottomAnchor/InfoPanel"));
 		Assert.Equal("House", Text(UI + "BottomAnchor/InfoPanel/MainLabel"));
 		Do("wait 0.3");
 		Assert.True(Get<UICheckbox>(UI + "RightAnchor/SoldierPanel/HalfCheckbox").isChecked);
 		int before = (int)Get<Base>("Level15/VikingHouse").count;
-		Do("tap Level15/House");
+		Assert.Contains("Soldier(Clone) [Soldier]", Output("tap Level15/House"));
 		Assert.Equal((before - before / 2).ToString("00"), Text("Level15/VikingHouse/Flag/Counter"));
+		Assert.Contains("Vector line [PlayerPath]", Output("wait 0.1"));
 		Assert.False(Shown("Level15/VikingHouse/Selection"));
-		Do("wait 3");
-		GameObject house = Find("Level15/House");
-		Assert.Equal("Player", house.tag);
+		string taken = Output("wait 3");
+		Assert.Contains("Level15/House [VikingPlayerFlagMaterial]", taken);
+		Assert.Contains("* sound BaseWon", taken);
+		Assert.Equal("Player", Find("Level15/House").tag);
 		Assert.Equal(9, Find("Level15/House/EnterPoint").layer);
-		Assert.Equal("VikingPlayerFlagMaterial", house.transform.Find("Flag").renderer.sharedMaterial.name);
 		Assert.Contains(EventsEnum.BASE_WIN, events);
-		Assert.True(Heard("BaseWon"));
 		int kept = int.Parse(Text("Level15/VikingHouse/Flag/Counter"));
 		Do("tap Level15/VikingHouse", "tap Level15/VikingHouse");
 		Assert.False(Shown("Level15/VikingHouse/Selection"));
@@ -185,7 +185,7 @@ public class LevelTests : LevelTest
 	{
 		Play("Level10");
 		Transform door = Find("Level10/Gates/door/door_a").transform;
-		Do("wait 3");
+		Assert.Contains("door_a turns to", Output("wait 3"));
 		Assert.InRange(door.eulerAngles.y, 150, 170);
 		Do("wait 5");
 		Assert.InRange((door.eulerAngles.y + 1) % 360, 0, 2);
