@@ -251,11 +251,11 @@ public static class Program
 	{
 		string old;
 		int n = 1;
-		if (d.TryGetValue(path, out old) && (old == value || old.StartsWith(value + " x") && int.TryParse(old.Substring(value.Length + 2), out n)))
-		{
+		if (!d.TryGetValue(path, out old) || old == "(shown)")
+			d[path] = value;
+		else if (old == value || old.StartsWith(value + " x") && int.TryParse(old.Substring(value.Length + 2), out n))
 			d[path] = value + " x" + (n + 1);
-			return;
-		}
-		d[path] = d.TryGetValue(path, out old) && old != "(shown)" ? old + " " + value : value;
+		else
+			d[path] = old + " " + value;
 	}
 }

@@ -28,7 +28,7 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "position", args, false); }
 	public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
-	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, "rotation", args, false); EngineHost.Record(target.name + " turns to " + (target.GetComponent<iTween>().to + Vector3.zero)); }
+	public static void RotateTo(GameObject target, Hashtable args) { EngineHost.Record(target.name + " turns to " + (Launch(target, "rotation", args, false).to + Vector3.zero)); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args, false); }
 
 	public static void CameraFadeAdd()
@@ -49,7 +49,7 @@ public class iTween : MonoBehaviour
 	}
 
 	// kind is the args key holding the end value; a new tween of a kind replaces a running one.
-	static void Launch(GameObject go, string kind, Hashtable h, bool fromValue)
+	static iTween Launch(GameObject go, string kind, Hashtable h, bool fromValue)
 	{
 		foreach (iTween old in go.GetComponents<iTween>())
 			if (old.kind == kind) { old.kind = ""; Destroy(old); }
@@ -65,6 +65,7 @@ public class iTween : MonoBehaviour
 		object v = h[kind];
 		t.to = v is Vector3 ? (Vector3)v : v is Transform ? ((Transform)v).position : new Vector3(F(h, kind, 0f), 0f, 0f);
 		if (fromValue) { Vector3 now = t.Get(); t.Put(t.to); t.to = now; }
+		return t;
 	}
 
 	static float F(Hashtable h, string key, float none) { return h.ContainsKey(key) ? Convert.ToSingle(h[key]) : none; }

@@ -176,7 +176,9 @@ public class GameFlowTests : GameTest
 		Load("Level5");
 		Do("wait 1", "tap " + UI + "Anchor/NewUnitPanel/Close", "wait 1");
 		Assert.Equal("This is your magic Altar", Text(Dlg + "TitleLabel"));
-		Do("wait 0.5", "tap " + Dlg + "CloseButton", "wait 1", "tap", "wait 1", "tap", "wait 4.5", "tap Level5/GreekHouse", "tap Level5/Cavalry1/EgyptCavalry", "wait 4");
+		Do("wait 0.5", "tap " + Dlg + "CloseButton", "wait 1", "tap", "wait 1", "tap", "wait 4.5");
+		Attack("Level5/GreekHouse", "Level5/Cavalry1/EgyptCavalry");
+		Do("wait 4");
 		Assert.Equal("Building Captured, only 2 more to go!", Text(Msg + "/MainLabel"));
 	}
 
@@ -200,7 +202,7 @@ public class GameFlowTests : GameTest
 	public void Level8SkipStartsTheWavesAtOnce()
 	{
 		Load("Level8");
-		Do("wait 1", "tap " + Dlg + "SkipLabel", "wait 4", "wait 2");
+		Do("wait 1", "tap " + Dlg + "SkipLabel", "wait 6");
 		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
 	}
 
