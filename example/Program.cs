@@ -192,6 +192,7 @@ public static class Program
 	{
 		if (Application.loadedLevelName != scene)
 		{
+			EngineHost.StartScripts();
 			scene = Application.loadedLevelName;
 			shown.Clear();
 			Console.WriteLine("scene: " + scene);

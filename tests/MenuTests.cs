@@ -218,8 +218,12 @@ public class MenuTests : GameTest
 			Load(s[0]);
 			Do("wait 2.5", "tap");
 			Assert.Equal(s[0], Application.loadedLevelName);
-			Do("wait 0.5", "tap", "wait 0.1");
+			string shown = Output("wait 0.5", "tap");
 			Assert.Equal(s[1], Application.loadedLevelName);
+			// The level prints as its first frame draws it: after its scripts' Start.
+			Assert.Contains("House [" + (s[0] == "intro" ? "Greek" : "Viking") + "PlayerFlagMaterial] \"12\" Player", shown);
+			Assert.DoesNotContain("[Selection]", shown);
+			Assert.Contains("Coins \"$5\"", shown);
 		}
 	}
 

@@ -80,7 +80,7 @@ namespace UnityEngine {
 			Input.down = Input.up = false;
 			if (pointer.Count > 0 && pointer.Peek() != Input.held) { Input.held = pointer.Dequeue(); if (Input.held) Input.down = true; else Input.up = true; }
 			else if (pointer.Count > 0) pointer.Dequeue();
-			foreach (var b in Behaviours()) if (b.isLive && !b.hasStarted) { b.hasStarted = true; b.Call("Start"); }
+			StartScripts();
 			foreach (var b in Behaviours()) if (b.isLive && b.hasStarted) b.Call("Update");
 			Invocation.RunAll();
 			Coroutine.RunAll();
@@ -92,6 +92,10 @@ namespace UnityEngine {
 			foreach (var d in due) Object.DestroyNow(d.obj);
 			if (pendingLoad != null) { var n = pendingLoad; pendingLoad = null; Load(n); }
 		}
+
+		// The Start of every live script that has not started, as a frame runs them first; the host also calls it
+		// before printing a newly loaded scene, which the engine draws only after those Starts.
+		public static void StartScripts() { foreach (var b in Behaviours()) if (b.isLive && !b.hasStarted) { b.hasStarted = true; b.Call("Start"); } }
 
 		static List<Behaviour> Behaviours() => GameObject.SceneObjects().SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 
