@@ -5,13 +5,10 @@ using UnityEngine;
 
 public static partial class Levels
 {
-	//With the versus off, ObjectivesShower raises GAME_STARTED twice when its last dialog starts the enemy
-	//(once for that, once at the end of the list): here only the end of the list starts the game.
+	//With the versus off, the last dialog starts the game (music, tips) at once.
 	static void NoVersus()
 	{
 		Level.objectives.showVersus = false;
-		foreach (ObjectiveItem o in Level.objectives.objectives)
-			o.enableEnemyAfterShow = false;
 	}
 
 	static void Enemy(string civ)

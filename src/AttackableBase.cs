@@ -41,6 +41,7 @@ public class AttackableBase : Foundation
     protected TextMesh counter;
     bool isReducing = false;
     private bool previousAt;
+    private int pendingBlocks;
 	// Use this for initialization
     void Awake ()
     {
@@ -69,8 +70,7 @@ public class AttackableBase : Foundation
                     difficulty = mediumSettings;
                     break;
                 case DifficultyEnum.HARD:
-                    // HARD reuses the medium settings; hardSettings is not read here.
-                    difficulty = mediumSettings;
+                    difficulty = hardSettings;
                     break;
             }
             // Flag visibility applies only to single player.
@@ -182,12 +182,13 @@ public class AttackableBase : Foundation
     }
     
     /// <summary>
-    /// Restores the earlier blocked state after the delay, so overlapping blocks can leave the base
-    /// blocked or unblocked depending on order.
+    /// Restores the blocked state from before the first of overlapping blocks once the last of them
+    /// ends.
     /// </summary>
     public void Block (float time)
     {
-        previousAt = isBlocked;
+        if (pendingBlocks++ == 0)
+            previousAt = isBlocked;
         isBlocked = true;
         StartCoroutine (WaitForUnlock (time));
     }
@@ -195,7 +196,8 @@ public class AttackableBase : Foundation
     IEnumerator WaitForUnlock (float time)
     {
         yield return new WaitForSeconds (time);
-        isBlocked = previousAt;
+        if (--pendingBlocks == 0)
+            isBlocked = previousAt;
     }
 
 	public void ProcessColors ()

@@ -59,7 +59,7 @@ public class BaseManager
         // Clears the highlight on every building, not only fo.
         InternalDeselect ();
         selected = null;
-        if(fo is Base)
+        if(fo is AttackableBase)
             EventManager.Notify(EventsEnum.BASE_DESELECTED,new object[]{fo});
         else
             EventManager.Notify(EventsEnum.MAGIC_DESELECTED,new object[]{fo});

@@ -213,7 +213,7 @@ public class EndGameHandler : MonoBehaviour {
 			}
 		}
 		if(PlayerController.GetInstance().isMultiplayer){
-			nextButton.gameObject.SetActiveRecursively(false);
+			nextButton.transform.parent.gameObject.SetActiveRecursively(false);
 		}
 
 		if(isSkirmish || (win && !PlayerController.GetHud().playNextLevel)){

@@ -79,6 +79,7 @@ public class EnemyController : MonoBehaviour {
 	public static void StopAttacking(){
 		if(instance != null){
 			instance.StopAllCoroutines();
+			instance.CancelInvoke("AttackCycle");
 		}
 	}
 

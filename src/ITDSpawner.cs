@@ -34,7 +34,7 @@ public class ITDSpawner : MonoBehaviour
 		{
 			PlayerController.GetHud().ShowMessage("Wave " + (wave+1) + " of " + waves.Length);
 
-			float delay = 8;
+			float delay = waves[wave].startingDelay;
 			var currentWave = waves[wave];
 			var speed = currentWave.speedIncrease;
 			// Speed grows each batch. Batch k adds (k+1) times speedIncrease, so 0.5 gives +1.0,
@@ -47,8 +47,8 @@ public class ITDSpawner : MonoBehaviour
 				// units in the wave.
 				DoProduce (loop, currentWave.prefab, currentWave.power, speed);
 				yield return new WaitForSeconds(delay);
-				// The gap shrinks 0.3 s per batch: 8, 7.7, 7.4 and so on.
-				delay -= 0.3f;
+				// The gap shrinks by delayDecrease per batch: 8, 7.7, 7.4 and so on with the defaults.
+				delay -= currentWave.delayDecrease;
 			}
 			yield return new WaitForSeconds(waveDelay);
 		}

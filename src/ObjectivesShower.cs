@@ -89,6 +89,10 @@ public class ObjectivesShower : MonoBehaviour, EventListener
                         PlayerController.GetHud().PlayMusic();
                         EventManager.Notify(EventsEnum.GAME_STARTED, null);
                         TipManager.GameStarted();
+                        // ShowIt at the end index would send GAME_STARTED a second time.
+                        if(nextIndex == objectives.Length) {
+                            return;
+                        }
                     }
                 }
             }

@@ -7,7 +7,8 @@ public class PlatformDisable : MonoBehaviour
     void Awake()
     {
         // Awake runs during scene load, so the object is hidden before the first frame.
-        gameObject.SetActive(false);
+        if (!EnableOnlyOnIOS || Application.platform != RuntimePlatform.IPhonePlayer)
+            gameObject.SetActive(false);
     }
 
 }

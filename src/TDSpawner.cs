@@ -108,7 +108,7 @@ public class TDSpawner : MonoBehaviour, EventListener
 			// The index advances only after the delay. A Spawn past the last wave notifies
 			// WAVES_FINISHED instead of spawning.
 			waveIndex ++;
-			Invoke ("Spawn", waveDelay);
+			Invoke ("Spawn", 0);
 		} 
 		else
 		{

@@ -53,14 +53,14 @@ public class Vikings_Level1 : MonoBehaviour,EventListener
 						towerB.canAttack = true;
 						EnemyController.ToggleEnable(true);//Default,enemies don't attack at first
 						PlayerController.GetInstance().isPlaying = true;
-						// This event also reaches the GAME_STARTED branch below, which shows
-						// dialog 0 again.
+						// This event also reaches the GAME_STARTED branch below, which firstCaptured
+						// keeps from showing dialog 0 again.
 						EventManager.Notify(EventsEnum.GAME_STARTED,new object[]{});
 						hud.ShowTrophy("How i met your druid.","meet");
 						break;
 				}
 			}
-			if (theEvent == EventsEnum.GAME_STARTED) {
+			if (theEvent == EventsEnum.GAME_STARTED && firstCaptured == false) {
 				hud.ShowDialog("Level11_title1","Level11_m1",true,0);
 			}
 			// Captures before the game starts move the camera to the next target.

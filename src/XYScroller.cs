@@ -73,7 +73,7 @@ public class XYScroller : MonoBehaviour{
                dis.x = 0;
                dis.y -= incY;  //next row
                
-               if (dis.y <= 0)
+               if (dis.y < 0)
                {
                  	dis.x = 0;
                  	dis.y = 1.0f - incY ;

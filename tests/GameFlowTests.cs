@@ -41,10 +41,12 @@ public class GameFlowTests : GameTest
 		Preferences.SetLong("difficulty", difficulty);
 		Start("Level15");
 		Assert.Equal(attacks, Times(Output("wait 24"), "sound Attack"));
+		EnemyController.StopAttacking();
+		Assert.Equal(0, Times(Output("wait 24"), "sound Attack"));
 	}
 
 	[Fact]
-	public void HardDifficultyUsesMediumSettingsAndHidesHints()
+	public void HardDifficultyUsesHardSettingsAndHidesHints()
 	{
 		Preferences.SetLong("difficulty", 2);
 		Start("Level4");
@@ -53,7 +55,7 @@ public class GameFlowTests : GameTest
 		Assert.Equal("1+0", Text(UI + "BottomAnchor/InfoPanel/AttackLabel"));
 		float c = Count("Level4/GreekHouse");
 		Do("wait 6");
-		Assert.Equal(c + 3, Count("Level4/GreekHouse"));
+		Assert.Equal(c + 2, Count("Level4/GreekHouse"));
 		Do("tap Level4/GreekHouse_Magic", "wait 0.5");
 		Assert.Null(EngineHost.Find("Vector line"));
 	}
@@ -196,6 +198,8 @@ public class GameFlowTests : GameTest
 		Start("Level8");
 		Do("wait 2");
 		Assert.Equal("Wave 1 of 3", Text(Msg + "/MainLabel"));
+		Do("wait 7");
+		Assert.Equal("Wave 2 of 3", Text(Msg + "/MainLabel"));
 	}
 
 	[Fact]
@@ -232,6 +236,10 @@ public class GameFlowTests : GameTest
 		Assert.Equal("Level11_title1", Text(Dlg + "TitleLabel"));
 		Do("tap", "wait 1", "tap", "wait 1", "tap", "wait 1");
 		Assert.True(Shown("Level11/Wizard"));
+		Do("tap", "wait 20");
+		Assert.Equal("Level11_title5", Text(Dlg + "TitleLabel"));
+		Do("tap", "wait 1", "tap", "wait 1");
+		Assert.False(Shown(Dlg + "TitleLabel"));
 	}
 
 	[Fact]
@@ -278,6 +286,9 @@ public class GameFlowTests : GameTest
 	public void VikingsLevel8TapsDrainUnitsAndBatchesGrowFaster()
 	{
 		Load("Level18");
+		ITDWave first = Find("Level18").GetComponent<ITDSpawner>().waves[0];
+		first.startingDelay = 6;
+		first.delayDecrease = 3;
 		Do("wait 1", "tap", "wait 1", "tap Scout(Clone)");
 		Assert.Equal("Wave 1 of 2", Text(Msg + "/MainLabel"));
 		float speed = Find("Raider(Clone)").GetComponent<NavMeshAgent>().speed;
@@ -289,6 +300,8 @@ public class GameFlowTests : GameTest
 		Assert.Equal(2, batch.Length);
 		Assert.All(batch, a => Assert.True(a.speed > speed));
 		Assert.Null(EngineHost.Find("Smoke(Clone)"));
+		Do("wait 1.5");
+		Assert.Equal(5, EngineHost.Roots().Count(r => r.name == "Raider(Clone)"));
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
@@ -358,6 +371,9 @@ public class GameFlowTests : GameTest
 		Assert.Equal("Player", Find("Match11/VikingHouse").tag);
 		Do("send Match11 Pump House,9");
 		Assert.Equal(9, Count("Match11/House"));
+		PlayerController.GameWon();
+		Do("wait 1.5");
+		Assert.False(Shown(UI + "Anchor/EndGamePanel/ButtonsPanel/NextLevelButton"));
 	}
 
 	[Fact]
@@ -412,7 +428,12 @@ public class GameFlowTests : GameTest
 		Assert.NotEqual(compass, Find("Map/Compass").transform.eulerAngles.y);
 		Assert.Equal(0.5f, Camera.main.animation["idle"].speed);
 		Assert.Equal(160, Find("MapPreview").camera.pixelRect.width, 1);
+		Do("wait 0.75");
+		Assert.Equal(0, clouds.mainTextureOffset.y);
 		Assert.False(Find("UI Root/BottomMenu/GameCenter").activeSelf);
+		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
+		Load("MainMenu");
+		Assert.True(Find("UI Root/BottomMenu/GameCenter").activeSelf);
 	}
 
 	[Fact]

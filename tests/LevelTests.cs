@@ -68,6 +68,15 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
+	public void WithoutTheVersusTheLastObjectiveStartsTheGameOnce()
+	{
+		Open("Level2");
+		Find("Level2").GetComponent<ObjectivesShower>().showVersus = false;
+		Do("wait 1", "tap", "wait 1", "tap", "wait 4");
+		Assert.Single(events, e => e == EventsEnum.GAME_STARTED);
+	}
+
+	[Fact]
 	public void J13_SelectSendCaptureDeselect()
 	{
 		Play("Level15");

@@ -169,6 +169,20 @@ public class RulesCombatTests : LevelTest
 		Assert.Equal(10, PlayerController.Coins);
 	}
 
+	[Fact]
+	public void OverlappingLocksEndWithTheLastOne()
+	{
+		Open("Level2");
+		Base b = Get<Base>("Level2/EgyptHouse");
+		b.Block(2);
+		Do("wait 1");
+		b.Block(2);
+		Do("wait 1.5");
+		Assert.True(b.isBlocked);
+		Do("wait 1");
+		Assert.False(b.isBlocked);
+	}
+
 	void Cast()
 	{
 		Do("tap Clash1/Altar", "wait 0.3", "tap Clash1/EgyptianHouse");
