@@ -295,7 +295,7 @@ public class HUD : MonoBehaviour, EventListener
 	}
 
 	public void ShowMagicPopUps(){
-		showingPopUp=false;
+		showingPopUp=true;
 		magicPopups.audio.volume=Preferences.GetFloat("fxVolume",1f);
 		magicPopups.audio.Play();
 		TW.MoveMarkerNoActivate(magicPopups,true).NoTimeScale().EaseOutQuad().Dur(0.1f);
@@ -348,7 +348,7 @@ public class HUD : MonoBehaviour, EventListener
 		selectedArmorTitle.text=Localization.instance.Get("Used_Attacks");
 		selectedRateTitle.text=string.Empty;
 
-		selectedAttack.text=magic.MaxUse.ToString();
+		selectedAttack.text=(magic.MaxUse-magic.usedTimes).ToString();
 		selectedArmor.text=magic.usedTimes.ToString();
 		selectedRate.text=string.Empty;
 	}

@@ -14,6 +14,7 @@ public class OptionsMenu : MonoBehaviour
     private bool useHd;
     private float sound = 1f;
     private float fx = 1f;
+    private float scrollSpeed = 1f;
     // Use this for initialization
     void Start ()
     {
@@ -45,7 +46,7 @@ public class OptionsMenu : MonoBehaviour
         
         ytop += 150;
         GUI.Label(new Rect(left+20, ytop, 280, 35), "Scroll Speed");
-        fx = GUI.HorizontalSlider(new Rect(left+140, ytop+20, 340, 55), fx, 0f, 1f);
+        scrollSpeed = GUI.HorizontalSlider(new Rect(left+140, ytop+20, 340, 55), scrollSpeed, 0f, 1f);
         ytop += 90;
         GUI.Label(new Rect(left+20, ytop, 280, 35), "Music");
         sound = GUI.HorizontalSlider(new Rect(left+140, ytop+20, 340, 55), sound, 0f, 1f);
