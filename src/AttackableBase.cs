@@ -40,7 +40,7 @@ public class AttackableBase : Foundation
     Vector3 flagScale;
     protected TextMesh counter;
     bool isReducing = false;
-    private bool previousAt;
+    private bool previousBlocked;
     private int pendingBlocks;
 	// Use this for initialization
     void Awake ()
@@ -188,7 +188,7 @@ public class AttackableBase : Foundation
     public void Block (float time)
     {
         if (pendingBlocks++ == 0)
-            previousAt = isBlocked;
+            previousBlocked = isBlocked;
         isBlocked = true;
         StartCoroutine (WaitForUnlock (time));
     }
@@ -197,7 +197,7 @@ public class AttackableBase : Foundation
     {
         yield return new WaitForSeconds (time);
         if (--pendingBlocks == 0)
-            isBlocked = previousAt;
+            isBlocked = previousBlocked;
     }
 
 	public void ProcessColors ()

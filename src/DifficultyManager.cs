@@ -10,8 +10,8 @@ public class DifficultyManager
 	{
 		// A stored value that matches no case keeps the current difficulty, and the hints are
 		// still recomputed from it.
-		long flag = Preferences.GetLong("difficulty", 0);
-		switch(flag)
+		long stored = Preferences.GetLong("difficulty", 0);
+		switch(stored)
 		{
 		case (long)DifficultyEnum.CASUAL:
 			DifficultyManager.difficulty = DifficultyEnum.CASUAL;

@@ -159,23 +159,23 @@ public class EndGameHandler : MonoBehaviour {
 		// idealTime must be in "M:S" form. The first part is minutes and the second is seconds, so
 		// "10:00" means 10 minutes. Any other format makes int.Parse throw.
 		string[] ideals = idealTime.Split(":"[0]);
-		int idT = int.Parse(ideals[0]);
-		int idM = int.Parse(ideals[1]);
+		int idealMinutes = int.Parse(ideals[0]);
+		int idealSeconds = int.Parse(ideals[1]);
 
-		TimeSpan ideal = new TimeSpan(0,idT, idM);
+		TimeSpan ideal = new TimeSpan(0,idealMinutes, idealSeconds);
 		// Each rating needs a strict win. Equal time, unit counts or attack counts score 0.
-		int score1 = dif.Ticks < ideal.Ticks ?1:0;
-		int score2 = PlayerController.unitsCount > PlayerController.enemiesCount?1:0;
-		int score4 = PlayerController.playerAttacks > PlayerController.enemyAttacks?1:0;
+		int timeScore = dif.Ticks < ideal.Ticks ?1:0;
+		int unitsScore = PlayerController.unitsCount > PlayerController.enemiesCount?1:0;
+		int attacksScore = PlayerController.playerAttacks > PlayerController.enemyAttacks?1:0;
 		if (win){
 
-			attacksScoreLabel.text = score4 == 1? ":)" : ":(";
-			unitsScoreLabel.text = score2 == 1? ":)" : ":(";
-			timeScoreLabel.text = score1 == 1? ":)" : ":(";
-			int total2 = score1+score2+score4;
+			attacksScoreLabel.text = attacksScore == 1? ":)" : ":(";
+			unitsScoreLabel.text = unitsScore == 1? ":)" : ":(";
+			timeScoreLabel.text = timeScore == 1? ":)" : ":(";
+			int score = timeScore+unitsScore+attacksScore;
 			// The score is stored only on a win, so a loss keeps the previous value.
-			Preferences.SetLong(Application.loadedLevelName +"_score", total2);
-			switch(total2){
+			Preferences.SetLong(Application.loadedLevelName +"_score", score);
+			switch(score){
 			case 0:
 			case 1:
 				// Totals 0 and 1 both display this same text.

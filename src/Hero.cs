@@ -8,9 +8,9 @@ public class Hero : Tank {
 	GameObject hero;
 	bool affecting;
 	AttackableBase f;
-	string tage;
-	int lay;
-	bool layEq;
+	string conqueror;
+	int layer;
+	bool win;
 	
 	// Use this for initialization
 	public override void Start () {
@@ -25,14 +25,14 @@ public class Hero : Tank {
 		affecting = true;
 		hero.animation.Play ("attack");
 		if (isEnemy){
-			lay = 10;
-			tage = "Enemy";
+			layer = 10;
+			conqueror = "Enemy";
 		}
 		else {
-			lay = 9;
-			tage = "Player";
+			layer = 9;
+			conqueror = "Player";
 		}
-		layEq = lay == 9;
+		win = layer == 9;
 		this.f = f;
 		transform.LookAt (f.build.transform.position);
 		// First strike after 0.8 seconds, then every 1.42 seconds until cancelled.
@@ -43,9 +43,9 @@ public class Hero : Tank {
 		if (power > 0) {
 			audio.volume = Preferences.GetFloat ("fxVolume", 1f);
 			audio.Play ();
-			f.Affect(gameObject.name, civilization, -2f, tage, lay, layEq);
+			f.Affect(gameObject.name, civilization, -2f, conqueror, layer, win);
 			// Stop when the target has no count left or its tag now matches this side.
-			if ((f.Count<=0 || f.tag == tage)) {
+			if ((f.Count<=0 || f.tag == conqueror)) {
 				CancelAttack();
 			}
 			power--;

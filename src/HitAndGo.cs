@@ -56,17 +56,17 @@ public class HitAndGo : MonoBehaviour {
 				break;
 			}
 		}
-		string tage;
-		int lay;
+		string conqueror;
+		int layer;
 		if (isEnemy) {
-			lay = 10;
-			tage = "Enemy";
+			layer = 10;
+			conqueror = "Enemy";
 		}
 		else {
-			lay = 9;
-			tage = "Player";
+			layer = 9;
+			conqueror = "Player";
 		}
-		f.Affect (gameObject.name, civilization, lifeReduction, tage, lay, lay==9);
+		f.Affect (gameObject.name, civilization, lifeReduction, conqueror, layer, layer==9);
 		if(isEnemy)
 			SpawnManager.UnRegisterEnemy (this);
 		else

@@ -21,9 +21,9 @@ public class Level3o : MonoBehaviour,EventListener
 	{
 		if (theEvent == EventsEnum.BASE_WIN) {
 			int containCount = 0;
-			foreach(AttackableBase family in BaseManager.bases){
-				if(family.buildingName != "Tower"){
-					if(family.tag == "Player"){
+			foreach(AttackableBase abase in BaseManager.bases){
+				if(abase.buildingName != "Tower"){
+					if(abase.tag == "Player"){
 						containCount++;	
 					}
 				}

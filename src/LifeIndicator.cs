@@ -33,9 +33,9 @@ public class LifeIndicator : MonoBehaviour {
 	
 	void UpdateLife () {
 		// Life is a percentage of size: life 40 with size 2 gives x = 0.8.
-		float first = life * size / 100;
+		float scaleX = life * size / 100;
 		Vector3 theScale = lifeInd.transform.localScale;
-		theScale.x = first;
+		theScale.x = scaleX;
 		lifeInd.transform.localScale = theScale;
 	}
 }

@@ -23,8 +23,8 @@ public class Viking_level4 : MonoBehaviour,EventListener
 			PlayerController.GetHud().GameLoss();
 		} else if (theEvent == EventsEnum.BASE_WIN){
 			bool hasMore = false;
-			foreach(AttackableBase bla in BaseManager.bases){
-				if(bla.tag=="Enemy" || bla.tag =="Neutral"){
+			foreach(AttackableBase abase in BaseManager.bases){
+				if(abase.tag=="Enemy" || abase.tag =="Neutral"){
 					hasMore = true;
 					break;
 				}

@@ -18,12 +18,12 @@ public class Vikings_level2 : MonoBehaviour,EventListener
 	public void OnEvent (EventsEnum theEvent, params object[] datos)
 	{
 		if (theEvent == EventsEnum.BASE_WIN) {
-			Foundation founda = (Foundation)datos [0];
-			if (founda.name == "VikingBarraks") {
+			Foundation found = (Foundation)datos [0];
+			if (found.name == "VikingBarraks") {
 				House1.canAttack = true;
 				House2.canAttack = true;
-			} else if((founda == House1 || founda == House2)){
-				((Base)founda).canAttack = true;
+			} else if((found == House1 || found == House2)){
+				((Base)found).canAttack = true;
 			}
 		}
 	}
