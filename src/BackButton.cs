@@ -56,7 +56,7 @@ public class BackButton : MonoBehaviour {
 		// Undoes what CampaignButton did: the blur goes off and the camera moves back to its start
 		// marker.
 		Camera.main.GetComponent<BlurEffect> ().enabled = false;
-		var twPositionMarker = (TWPositionMarker)Camera.main.GetComponent (typeof(TWPositionMarker));
+		var twPositionMarker = Camera.main.GetComponent<TWPositionMarker> ();
 		TW.Move (Camera.main.gameObject, twPositionMarker.start);
 		TW.MoveMarkerInverseNoActivate(menu3d,true);
 		TW.MoveMarkerNoActivate(playModes,true);

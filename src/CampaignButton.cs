@@ -23,7 +23,7 @@ public class CampaignButton : MonoBehaviour {
 
 		secondCamera.enabled = true;
 		Camera.main.GetComponent<BlurEffect> ().enabled = true;
-		var twPositionMarker = (TWPositionMarker)Camera.main.GetComponent (typeof(TWPositionMarker));
+		var twPositionMarker = Camera.main.GetComponent<TWPositionMarker> ();
 		TW.Move (Camera.main.gameObject, twPositionMarker.end);
 
 		// Stops the idle camera animation so it does not fight the move.

@@ -127,7 +127,7 @@ public class HUD : MonoBehaviour, EventListener
 		startTime=DateTime.Now;
 		// Requires a child named "MusicObj" under the main camera; without a tagged main camera
 		// this throws.
-		musicObj=((Camera)Camera.main).transform.FindChild("MusicObj").gameObject;
+		musicObj=Camera.main.transform.FindChild("MusicObj").gameObject;
 		newUIInstance=(GameObject)Instantiate(newUI);
 		newUICamera=newUIInstance.transform.FindChild("Camera").gameObject;
 		menu=newUIInstance.transform.FindChild("Camera/TopLeftAnchor/Panel/Button").gameObject;
@@ -265,7 +265,7 @@ public class HUD : MonoBehaviour, EventListener
 
 	private UILabel FindUIText(string name){
 		GameObject myGO=newUIInstance.transform.FindChild(name).gameObject;
-		return myGO.GetComponent<UILabel>() as UILabel;
+		return myGO.GetComponent<UILabel>();
 	}
 
 	public void HideMenu(){
@@ -278,13 +278,13 @@ public class HUD : MonoBehaviour, EventListener
 		}
 
 		menu.SetActive(false);
-		((Transform)coinCount.transform.parent).gameObject.SetActive(false);
+		coinCount.transform.parent.gameObject.SetActive(false);
 	}
 
 	public void ShowMenu(){
 		menu.SetActive(true);
 		if(showCoins){
-			((Transform)coinCount.transform.parent).gameObject.SetActive(true);
+			coinCount.transform.parent.gameObject.SetActive(true);
 			UpdateCoins();
 		}
 		if(isMagicAvailable){
@@ -624,7 +624,7 @@ public class HUD : MonoBehaviour, EventListener
 		efficient.text=Localization.instance.Get("Use_Against")+" "+eg.efficient;
 		costs.text=Localization.instance.Get("Costs ")+" "+eg.costs;
 
-		(newUIInstance.transform.FindChild("Camera/Anchor/NewUnitPanel/Icon").gameObject).renderer.sharedMaterial.SetTexture("_MainTex",eg.unitPic);
+		newUIInstance.transform.FindChild("Camera/Anchor/NewUnitPanel/Icon").gameObject.renderer.sharedMaterial.SetTexture("_MainTex",eg.unitPic);
 
 		newUnit.SetActiveRecursively(true);
 		Time.timeScale=0;

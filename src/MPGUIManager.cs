@@ -20,8 +20,8 @@ public class MPGUIManager : MonoBehaviour
 
         Rect r = bg.pixelInset;
         // The background is stretched to the full screen, not to the aspect-adjusted size.
-        r.width = (float)Screen.width;
-        r.height = (float)Screen.height;
+        r.width = Screen.width;
+        r.height = Screen.height;
         bg.pixelInset = r;
 
         __AspectRatio.AdjustTexture(logo);

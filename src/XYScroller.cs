@@ -28,12 +28,12 @@ public class XYScroller : MonoBehaviour{
     }    
     
     private void SetupInitial(){
-        incX = (1.0f/(float)tilesX) ;
-        incY = (1.0f/(float)tilesY) ;
+        incX = (1.0f/tilesX) ;
+        incY = (1.0f/tilesY) ;
     
         // One step fewer than tiles because the first tile shows at once; 64 tiles over 6.3 s
         // gives 0.1 s steps.
-        stepPause = (float)cycleTime / ((float)totalTiles-1);
+        stepPause = cycleTime / (totalTiles-1);
         
 		Vector2 size = renderer.sharedMaterial.mainTextureScale;
 		size.x = incX;

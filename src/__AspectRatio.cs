@@ -8,7 +8,7 @@ public class __AspectRatio
 	public static void InitResolution()
 	{
 		// Scaled against a 1024-wide layout, e.g. 2048 wide gives 2; until called, ratio is 0.
-		ratio = (float)Screen.width / (1024.0f);
+		ratio = Screen.width / 1024.0f;
 		IsHD = Screen.width > 1136;
 	}
 
