@@ -305,7 +305,6 @@ public class Base : AttackableBase
             if (win) {
                 EventManager.Notify (EventsEnum.BASE_WIN,new object[]{this});
                 GlobalEffects.PlayBaseWon ();
-                string command =  customGlobalID + ":" + count;
             } else {
                 EventManager.Notify (EventsEnum.BASE_LOSE,new object[]{this});
                 if (BaseManager.IsSelected (this)) {

@@ -60,12 +60,7 @@ public class EnemyController : MonoBehaviour {
 			return;
 		}
 		Dictionary<AttackableBase,float> sources = ai.SelectSources(BaseManager.bases);
-		AttackableBase target = null;
-
-		// So no target has been found yet
-		if(target == null){
-			target = ai.SelectTarget(hardAttackList, BaseManager.bases, sources);
-		}
+		AttackableBase target = ai.SelectTarget(hardAttackList, BaseManager.bases, sources);
 		// This means there's sources to use to attack and a target to attack...
 		if(sources != null && target != null){
 			foreach(AttackableBase source in sources.Keys){

@@ -9,8 +9,7 @@ public class FaceBookButton : MonoBehaviour
     {       
         if(d) return;
         
-        string msg = string.Empty;
-        msg = "I just won a new achievement on Little Conquest (" + achievementMessage + ")!\n" + 
+        string msg = "I just won a new achievement on Little Conquest (" + achievementMessage + ")!\n" + 
                 "I'm on my way to the top!";
         msg += "\n(http://www.game.example)";
         
