@@ -47,8 +47,8 @@ public class PlayNextLevel : MonoBehaviour
             // Difficulty drops by one and is kept in -1..2; the default 0 becomes -1.
             long currentDiff = Preferences.GetLong("difficulty", 0);
             currentDiff --;
-            if(currentDiff < -1) currentDiff = -1;
-            if(currentDiff > 2) currentDiff = 2;
+            if(currentDiff < (long)DifficultyEnum.CASUAL) currentDiff = (long)DifficultyEnum.CASUAL;
+            if(currentDiff > (long)DifficultyEnum.HARD) currentDiff = (long)DifficultyEnum.HARD;
             Preferences.SetLong("difficulty", currentDiff);
             // The new value is read back before reloading so the replay uses it.
             DifficultyManager.ReadDifficulty();
