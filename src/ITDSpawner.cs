@@ -34,8 +34,8 @@ public class ITDSpawner : MonoBehaviour
 		{
 			PlayerController.GetHud().ShowMessage("Wave " + (wave+1) + " of " + waves.Length);
 
-			float delay = waves[wave].startingDelay;
 			var currentWave = waves[wave];
+			float delay = currentWave.startingDelay;
 			var speed = currentWave.speedIncrease;
 			// Speed grows each batch. Batch k adds (k+1) times speedIncrease, so 0.5 gives +1.0,
 			// then +1.5, then +2.0.
